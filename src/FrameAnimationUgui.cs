@@ -1,0 +1,137 @@
+using LitJson;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Cuts sprites from atlasTexture using a JSON sheet's meta.size, frame, spriteSourceSize and
+/// rotated fields. It turns the object 90 degrees on z for rotated frames.
+/// </summary>
+[RequireComponent(typeof(Image))]
+public class FrameAnimationUgui : MonoBehaviour
+{
+    public TextAsset spriteSheetAsset;
+
+    public bool m_play;                 //是否播放
+    public int m_fps = 5;               //动画播放速度
+    public bool m_loop = true;          //是否循环
+    public Texture2D atlasTexture;
+    string Allline="";     //所以字符数据
+
+    [SerializeField]
+    private List<Sprite> ALLSP = new List<Sprite>();
+
+    /// <summary>
+    /// One entry per parsed frame, 0 if rotated and 1 if not. Rotation is applied only while this
+    /// has as many entries as ALLSP.
+    /// </summary>
+    private List<int> ALLBool= new List<int>();
+
+    private float m_delta;                //每帧时间
+    protected int m_frame;                  //当前初始值第几帧开始
+    private int m_frame_count;
+    private Image SpR;
+    private float Rx;
+    private float Ry;
+    Rect Rt;
+
+    void Start()
+    {
+        // Must run before ALLSP[0] is read. Parsed sprites are appended after any serialized ones.
+        Reader(spriteSheetAsset);
+        SpR = GetComponent<Image>();
+        SpR.sprite = ALLSP[0];
+        SpR.SetNativeSize();
+
+        if (ALLBool.Count == ALLSP.Count) {
+            if (ALLBool[0] == 0) { transform.rotation = Quaternion.Euler (Rx, Ry, 90); }
+            if (ALLBool[0] == 1) { transform.rotation = Quaternion.Euler (Rx, Ry, 0); }
+        }
+
+        m_frame_count = ALLSP.Count;
+        // Rx and Ry are set only after the first rotation, so that rotation uses 0 for both.
+        Rx = transform.rotation.x;
+        Ry = transform.rotation.y;
+
+    }
+    public void Play()
+    {
+        m_play = true;
+        m_frame = 0;
+        gameObject.SetActive (true);
+    }
+    void Update()
+    {
+        if (m_play&&m_fps>0)
+        {
+            m_delta += Time.deltaTime;
+            float delta;
+            delta = 1.0f / m_fps;
+            if (delta < m_delta)
+            {
+                m_delta = (delta > 0) ? (m_delta - delta) : 0;
+                m_frame++;
+                if (m_frame >= m_frame_count)
+                {
+                    m_frame = 0;
+                    m_play = m_loop;
+                }
+
+                SpR.sprite = ALLSP[m_frame];
+                SpR.SetNativeSize();
+                if (ALLBool.Count == ALLSP.Count)
+                {
+                    
+                    if (ALLBool[m_frame] == 0) { transform.rotation = Quaternion.Euler(Rx, Ry, 90); }
+                    if (ALLBool[m_frame] == 1) { transform.rotation = Quaternion.Euler(Rx, Ry, 0); }
+                }
+            }
+        }
+    }
+
+    private void Reader(TextAsset Tx)
+    {
+        if (Tx)
+        {
+            Allline = Tx.text;
+            GetData(Allline);
+        }
+    }
+
+    private void GetData(string Allline)
+    {
+        JsonData jd = JsonMapper.ToObject(Allline);
+
+        int width =(int)jd["meta"]["size"]["w"];
+        int height = (int)jd["meta"]["size"]["h"];
+        for (int i = 0; i < jd["frames"].Count; i++)
+        {
+            int x =(int)jd["frames"][i]["frame"]["x"] ;
+            int y = (int)jd["frames"][i]["frame"]["y"];
+            int w = (int)jd["frames"][i]["frame"]["w"];
+            int h = (int)jd["frames"][i]["frame"]["h"];
+            int X = (int)jd["frames"][i]["spriteSourceSize"]["x"];
+            int Y = (int)jd["frames"][i]["spriteSourceSize"]["y"];
+
+            if ((bool)jd["frames"][i]["rotated"])
+            {
+                int RotatedBoll = 0;
+                ALLBool.Add(RotatedBoll);
+                // Rect y counts from the atlas bottom while JSON y counts from the top: with atlas
+                // height 512, y 10 and h 40, the rect y is 462. Rotated frames swap w and h.
+                Rt = new Rect(x, height - y - w, h, w);
+             }
+            if (!(bool)jd["frames"][i]["rotated"])
+            {
+                int RotatedBoll = 1;
+                ALLBool.Add(RotatedBoll);
+                Rt = new Rect(x, height - y - h, w, h);
+                y = (int)jd["frames"][i]["frame"]["y"];
+            }
+            // Integer division: X / width is 0 while 0 <= X < width, so the pivot stays at 0.5.
+            Vector2 pivot =new Vector2 (0.5f+X/width, 0.5f+Y/height);
+            Sprite sp = Sprite.Create(atlasTexture, Rt, pivot, 100);
+            ALLSP.Add(sp);
+        }
+
+    }
+}
