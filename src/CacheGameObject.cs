@@ -29,6 +29,7 @@ public class CacheGameObject
         {
             GameObject go = mDict[path];
             Remove(path, false);
+            return go;
         }
         return null;
     }

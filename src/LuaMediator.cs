@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SLua;
-using ToolsExtend;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;

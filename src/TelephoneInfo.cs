@@ -137,9 +137,7 @@ public class TelephoneInfo : MonoBehaviour
         int levels = mSignalLevels.Count;
         int percent = Native.SdkMgr.GetTeleSignalStrength();
 
-        // The value is divided and multiplied by the same count, so apart from float rounding it
-        // comes back unchanged.
-        percent = (int)(((float)percent / (float)levels) * levels);
+        percent = (int)((percent / 100d) * levels);
         return percent;
     }
     int GetWIFISignalStrength()

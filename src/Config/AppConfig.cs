@@ -17,9 +17,9 @@ namespace Config
         /// </summary>
         private static int closeVoice;
 
-        private static string clientVersion;
+        private static string clientVersion = "";
 
-        private static bool canVibrate;
+        private static bool canVibrate = true;
 
         private static bool isZoom;
 

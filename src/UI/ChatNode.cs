@@ -1,4 +1,5 @@
 using Client.UIFramework.UI;
+using Config;
 using Data;
 using Model.Vos;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using Client.UIFramework.UI;
-using UI.UIIvAdv;
 using Util;
 using PureMVC.Patterns;
 using UnityEngine.UI;

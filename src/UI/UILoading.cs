@@ -2,8 +2,6 @@ using System.Collections;
 using Client.UIFramework;
 using Client.UIFramework.UI;
 using Data;
-using UI.Chat;
-using UI.ShopBush;
 using Util;
 using PureMVC.Patterns;
 using UnityEngine;
@@ -14,8 +12,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Config;
 using Mvc.View;
-using MvcPart;
-using SevenZip;
 using Object = UnityEngine.Object;
 
 namespace UI

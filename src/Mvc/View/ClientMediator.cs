@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Client.Framework;
 using Client.UIFramework.UI;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using ToolsExtend;
 using UI;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,6 +1,6 @@
 namespace Client.UIFramework.UI
 {
-    using Client.UIFramework.Util;
+    using Util;
 
     public class Bind
     {

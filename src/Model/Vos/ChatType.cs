@@ -1,0 +1,12 @@
+namespace Model.Vos
+{
+    public enum ChatType
+    {
+        Text,
+        Emoji,
+        Voice,
+        TextVoice,
+        Interaction,
+        World
+    }
+}
