@@ -61,16 +61,10 @@ namespace SLua
         // A function named x_s is static (x on the type table); any other is an instance method.
         public static void addMember(IntPtr l, LuaCSFunction func)
         {
-            string name = func.Method.Name;
-            addMember(l, func, !name.EndsWith("_s"));
-        }
-
-        public static void addMember(IntPtr l, LuaCSFunction func, bool instance)
-        {
             LuaState st = LuaState.get(l);
             string name = func.Method.Name;
-            if (!instance && name.EndsWith("_s")) name = name.Substring(0, name.Length - 2);
-            (instance ? st.pendingMethods : st.pendingStatics).Add(new KeyValuePair<string, LuaCSFunction>(name, func));
+            bool stat = name.EndsWith("_s");
+            (stat ? st.pendingStatics : st.pendingMethods).Add(new KeyValuePair<string, LuaCSFunction>(stat ? name.Substring(0, name.Length - 2) : name, func));
         }
 
         public static void addMember(IntPtr l, string name, LuaCSFunction get, LuaCSFunction set, bool instance)
@@ -115,7 +109,6 @@ namespace SLua
 
         public static void pushValue(IntPtr l, bool b) { K(l).PushBoolean(b); }
         public static void pushValue(IntPtr l, int i) { K(l).PushInteger(i); }
-        public static void pushValue(IntPtr l, long i) { K(l).PushInteger(i); }
         public static void pushValue(IntPtr l, float f) { pushNumber(K(l), f); }
         public static void pushValue(IntPtr l, double d) { pushNumber(K(l), d); }
         public static void pushValue(IntPtr l, string s) { pushVar(l, s); }
@@ -130,7 +123,7 @@ namespace SLua
             else k.PushNumber(d);
         }
 
-        public static void pushVar(IntPtr l, object o)
+        internal static void pushVar(IntPtr l, object o)
         {
             Lua k = K(l);
             switch (o)
@@ -144,7 +137,7 @@ namespace SLua
                 case float f: pushNumber(k, f); return;
                 case Enum e: k.PushInteger(Convert.ToInt64(e)); return;
                 case LuaVar v:
-                    if (v.state.closed || v.valueref == 0) k.PushNil();
+                    if (v.state.closed || v.valueref == 0 || v.state != LuaState.get(l)) k.PushNil();
                     else v.push(k);
                     return;
                 case UnityEngine.Object u when u == null: k.PushNil(); return;
@@ -163,11 +156,6 @@ namespace SLua
             return o;
         }
 
-        public static bool checkType(IntPtr l, int p, out int v) { v = (int)checkVar(l, p, typeof(int)); return true; }
-        public static bool checkType(IntPtr l, int p, out float v) { v = (float)checkVar(l, p, typeof(float)); return true; }
-        public static bool checkType(IntPtr l, int p, out bool v) { v = K(l).ToBoolean(p); return true; }
-        public static bool checkType(IntPtr l, int p, out string v) { v = (string)checkVar(l, p, typeof(string)); return true; }
-        public static bool checkType(IntPtr l, int p, out object v) { v = checkVar(l, p); return true; }
         public static bool checkType<T>(IntPtr l, int p, out T v) { v = (T)checkVar(l, p, typeof(T)); return true; }
 
         public static bool checkEnum<T>(IntPtr l, int p, out T o) where T : struct
@@ -249,6 +237,7 @@ namespace SLua
         {
             if (t == typeof(object)) return checkVar(l, p);
             Lua k = K(l);
+            p = k.AbsIndex(p);
             LuaType lt = k.Type(p);
             Type u = Nullable.GetUnderlyingType(t);
             if (u != null)
@@ -339,6 +328,7 @@ namespace SLua
         internal static int delegateArg(IntPtr l, int p, Type t, out Delegate d)
         {
             Lua k = K(l);
+            p = k.AbsIndex(p);
             d = null;
             switch (k.Type(p))
             {

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using KeraLua;
@@ -24,7 +25,7 @@ local function chk(ok, ...) if ok then return ... end error((...), 2) end
 local function wrap(f) return function(...) return chk(f(...)) end end
 local rget, rset, sget, sset, rnew, resolve = wrap(S.rget), wrap(S.rset), wrap(S.sget), wrap(S.sset), wrap(S.rnew), wrap(S.resolve)
 local tostr, eq, dcall, log, load_ = wrap(S.tostr), wrap(S.eq), wrap(S.dcall), wrap(S.log), wrap(S.load)
-local H = {}
+local H = {udcache = setmetatable({}, {__mode = 'v'})}
 local function index(u, k)
   local mt = getmetatable(u)
   local m = mt
@@ -60,7 +61,7 @@ local function sindex(t, k)
     if v ~= nil then return v end
     m = getmetatable(b)
   end
-  local kind, v = sget(tm.__type, k)
+  local kind, v = sget(tm.__cstype, k)
   if kind == 1 then v = wrap(v) end
   if kind then rawset(t, k, v) end
   return v
@@ -73,18 +74,18 @@ local function snewindex(t, k, v)
     local b = m.base
     m = b and getmetatable(b)
   end
-  if not sset(getmetatable(t).__type, k, v) then rawset(t, k, v) end
+  if not sset(getmetatable(t).__cstype, k, v) then rawset(t, k, v) end
 end
-function H.newmt(id, base, name)
+function H.newmt(id, name, base)
   return {__index = index, __newindex = newindex, __gc = S.gc, __tostring = tostr, __eq = eq, __call = dcall, __name = name,
-          __type = id, base = base, methods = {}, getters = {}, setters = {}}
+          __cstype = id, base = base, methods = {}, getters = {}, setters = {}}
 end
 local function newtmt(id, base, ctor, name)
-  return {__index = sindex, __newindex = snewindex, __name = name, __type = id, base = base, getters = {}, setters = {},
+  return {__index = sindex, __newindex = snewindex, __name = name, __cstype = id, base = base, getters = {}, setters = {},
           __call = ctor or function() error(name .. ' can not be created from Lua', 2) end}
 end
 function H.class(tt, id, name, bmt, btt, ctor, ms, gs, ss, sms, sgs, sss)
-  local mt = H.newmt(id, bmt, name)
+  local mt = H.newmt(id, name, bmt)
   for k, f in pairs(ms) do mt.methods[k] = wrap(f) end
   for k, f in pairs(gs) do mt.getters[k] = wrap(f) end
   for k, f in pairs(ss) do mt.setters[k] = wrap(f) end
@@ -96,7 +97,7 @@ function H.class(tt, id, name, bmt, btt, ctor, ms, gs, ss, sms, sgs, sss)
   return mt
 end
 function H.tt(id, name) return setmetatable({}, newtmt(id, nil, rnew, name)) end
-function H.enum(t, id, name) setmetatable(t, {__type = id, __name = name}) end
+function H.enum(t, id, name) setmetatable(t, {__cstype = id, __name = name}) end
 local names = setmetatable({}, {__mode = 'k'})
 local nsmt = {__index = function(t, k)
   if type(k) ~= 'string' then return nil end
@@ -201,12 +202,6 @@ return H
             handle = K.Handle;
             states[handle] = this;
             main = this;
-            K.NewTable();
-            K.NewTable();
-            K.PushString("v");
-            K.SetField(-2, "__mode");
-            K.SetMetaTable(-2);
-            udcache = K.Ref(LuaRegistry.Index);
             if (K.LoadString(Boot, "=slua") != LuaStatus.OK)
                 throw new LuaException(K.ToString(-1, false));
             K.NewTable();
@@ -219,6 +214,8 @@ return H
             helpers = K.Ref(LuaRegistry.Index);
             pushHelper(K, "traceback");
             traceback = K.Ref(LuaRegistry.Index);
+            pushHelper(K, "udcache");
+            udcache = K.Ref(LuaRegistry.Index);
         }
 
         internal static LuaState get(IntPtr l)
@@ -366,43 +363,32 @@ return H
 
         // The instance metatable for objects of exactly type t: its registration, or a fresh one
         // whose base is the nearest registered ancestor (members beyond those come by reflection).
-        internal void pushMt(Lua k, Type t)
+        internal void pushMt(Lua k, Type t) { pushCached(k, mtRefs, t, "newmt", true); }
+
+        // The type table of t: its registration, or one reaching t's statics by reflection.
+        internal void pushTypeTable(Lua k, Type t) { pushCached(k, ttRefs, t, "tt", false); }
+
+        void pushCached(Lua k, Dictionary<Type, int> refs, Type t, string helper, bool withBase)
         {
             int r;
-            if (mtRefs.TryGetValue(t, out r))
+            if (refs.TryGetValue(t, out r))
             {
                 k.RawGetInteger(LuaRegistry.Index, r);
                 return;
             }
-            pushHelper(k, "newmt");
+            pushHelper(k, helper);
             k.PushInteger(typeId(t));
-            pushRegistered(k, mtRefs, nearestRegistered(t.BaseType));
             k.PushString(dotted(t));
-            call(k, 3, 1);
+            if (withBase) pushRegistered(k, mtRefs, nearestRegistered(t.BaseType));
+            call(k, withBase ? 3 : 2, 1);
             k.PushCopy(-1);
-            mtRefs[t] = k.Ref(LuaRegistry.Index);
+            refs[t] = k.Ref(LuaRegistry.Index);
         }
 
         void pushRegistered(Lua k, Dictionary<Type, int> refs, Type t)
         {
             if (t == null) k.PushNil();
             else k.RawGetInteger(LuaRegistry.Index, refs[t]);
-        }
-
-        internal void pushTypeTable(Lua k, Type t)
-        {
-            int r;
-            if (ttRefs.TryGetValue(t, out r))
-            {
-                k.RawGetInteger(LuaRegistry.Index, r);
-                return;
-            }
-            pushHelper(k, "tt");
-            k.PushInteger(typeId(t));
-            k.PushString(dotted(t));
-            call(k, 2, 1);
-            k.PushCopy(-1);
-            ttRefs[t] = k.Ref(LuaRegistry.Index);
         }
 
         // Called with the type table on top; pops it.
@@ -418,12 +404,16 @@ return H
             pushRegistered(k, ttRefs, b);
             if (con == null) k.PushNil();
             else k.PushCFunction(LuaObject.native(con));
+            var props = pendingProps ?? new List<(string name, LuaCSFunction get, LuaCSFunction set, bool inst)>();
+            Func<bool, bool, IEnumerable<KeyValuePair<string, LuaCSFunction>>> pick = (inst, get) => props
+                .Where(p => p.inst == inst && (get ? p.get : p.set) != null)
+                .Select(p => new KeyValuePair<string, LuaCSFunction>(p.name, get ? p.get : p.set));
             pushFunctions(k, pendingMethods);
-            pushProps(k, true, true);
-            pushProps(k, true, false);
+            pushFunctions(k, pick(true, true));
+            pushFunctions(k, pick(true, false));
             pushFunctions(k, pendingStatics);
-            pushProps(k, false, true);
-            pushProps(k, false, false);
+            pushFunctions(k, pick(false, true));
+            pushFunctions(k, pick(false, false));
             call(k, 12, 1);
             mtRefs[self] = k.Ref(LuaRegistry.Index);
             ttRefs[self] = k.Ref(LuaRegistry.Index);
@@ -433,28 +423,15 @@ return H
             pendingName = null;
         }
 
-        void pushFunctions(Lua k, List<KeyValuePair<string, LuaCSFunction>> fs)
+        void pushFunctions(Lua k, IEnumerable<KeyValuePair<string, LuaCSFunction>> fs)
         {
             k.NewTable();
-            if (fs == null) return;
-            foreach (var kv in fs)
-            {
-                k.PushCFunction(LuaObject.native(kv.Value));
-                k.SetField(-2, kv.Key);
-            }
-        }
-
-        void pushProps(Lua k, bool inst, bool getters)
-        {
-            k.NewTable();
-            if (pendingProps == null) return;
-            foreach (var p in pendingProps)
-            {
-                LuaCSFunction f = getters ? p.get : p.set;
-                if (p.inst != inst || f == null) continue;
-                k.PushCFunction(LuaObject.native(f));
-                k.SetField(-2, p.name);
-            }
+            if (fs != null)
+                foreach (var kv in fs)
+                {
+                    k.PushCFunction(LuaObject.native(kv.Value));
+                    k.SetField(-2, kv.Key);
+                }
         }
 
         // ---- objects ----
@@ -494,14 +471,10 @@ return H
             k.Pop(1);
         }
 
+        // The C# object of our userdata at p, else null.
         internal object objectAt(Lua k, int p)
         {
-            if (!k.GetMetaTable(p)) return null;
-            k.PushString("__type");
-            bool ours = k.RawGet(-2) == LuaType.Number;
-            k.Pop(2);
-            if (!ours) return null;
-            return objs[Marshal.ReadInt32(k.ToUserData(p))];
+            return k.Type(p) == LuaType.UserData && typeOfTable(k, p) > 0 ? objs[Marshal.ReadInt32(k.ToUserData(p))] : null;
         }
 
         internal void freeObject(int id)
@@ -514,10 +487,11 @@ return H
             if (objIds.TryGetValue(o, out cur) && cur == id) objIds.Remove(o);
         }
 
+        // The __cstype id in the metatable of the value at p (a type table or our userdata), else 0.
         internal int typeOfTable(Lua k, int p)
         {
             if (!k.GetMetaTable(p)) return 0;
-            k.PushString("__type");
+            k.PushString("__cstype");
             k.RawGet(-2);
             int id = (int)k.ToInteger(-1);
             k.Pop(2);
