@@ -62,7 +62,7 @@ public static class TestScene
 		string path = Path.Combine(Assets, relative);
 		if (content == null)
 		{
-			File.Delete(path);
+			if (File.Exists(path)) File.Delete(path);
 			return path;
 		}
 		Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -88,7 +88,7 @@ public sealed class LocalHttp : IDisposable
 
 	public LocalHttp(Func<HttpListenerRequest, (int, byte[])> handler)
 	{
-		int port = new Random().Next(20000, 60000);
+		int port = new System.Random().Next(20000, 60000);
 		Url = "http://127.0.0.1:" + port;
 		listener.Prefixes.Add(Url + "/");
 		listener.Start();

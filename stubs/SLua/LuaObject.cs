@@ -113,6 +113,8 @@ namespace SLua
         public static void pushValue(IntPtr l, double d) { pushNumber(K(l), d); }
         public static void pushValue(IntPtr l, string s) { pushVar(l, s); }
         public static void pushValue(IntPtr l, object o) { pushVar(l, o); }
+        // Without it an engine object would take the bool overload through Object's bool conversion.
+        public static void pushValue(IntPtr l, UnityEngine.Object o) { pushVar(l, o); }
 
         public static void pushEnum(IntPtr l, int e) { K(l).PushInteger(e); }
 
