@@ -273,7 +273,6 @@ return H
 
         public LuaFunction getFunction(string path) { return this[path] as LuaFunction; }
 
-        public LuaTable getTable(string path) { return this[path] as LuaTable; }
 
         internal object helperCall(string name, object[] args)
         {

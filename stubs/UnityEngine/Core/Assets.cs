@@ -118,6 +118,5 @@ namespace UnityEngine
 
     public sealed class Camera : Behaviour
     {
-        public bool orthographic { get; set; } = true;
     }
 }

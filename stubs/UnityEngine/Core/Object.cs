@@ -15,7 +15,6 @@ namespace UnityEngine
         internal virtual string GetName() => m_Name;
         internal virtual void SetName(string n) { m_Name = n ?? ""; }
         public string name { get { return GetName(); } set { SetName(value); } }
-        public int GetInstanceID() => m_Id;
 
         static bool Dead(Object o) => ReferenceEquals(o, null) || o.m_Destroyed;
         public static bool operator ==(Object a, Object b) { bool an = Dead(a), bn = Dead(b); return an || bn ? an && bn : ReferenceEquals(a, b); }

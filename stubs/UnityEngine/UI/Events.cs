@@ -21,7 +21,6 @@ namespace UnityEngine.Events
         protected void Remove(Delegate d) { Calls.RemoveAll(c => c.Equals(d)); }
         protected Delegate[] Snapshot() { return Calls.ToArray(); }
 
-        public void RemoveAllListeners() { Calls.Clear(); }
     }
 
     [Serializable]

@@ -12,7 +12,6 @@ namespace UnityEngine
         public Color32 color;
         public Vector2 uv0;
         public Vector2 uv1;
-        public static UIVertex simpleVert = new UIVertex { color = new Color32(255, 255, 255, 255) };
     }
 }
 
@@ -31,10 +30,7 @@ namespace UnityEngine.UI
         readonly List<int> m_Indices = new List<int>();
 
         public int currentVertCount { get { return m_Verts.Count; } }
-        public int currentIndexCount { get { return m_Indices.Count; } }
         public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Verts[i]; }
-        public void SetUIVertex(UIVertex vertex, int i) { m_Verts[i] = vertex; }
         public void AddVert(UIVertex v) { m_Verts.Add(v); }
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0)
         {
@@ -48,12 +44,6 @@ namespace UnityEngine.UI
             for (int i = 0; i < 4; i++) m_Verts.Add(verts[i]);
             AddTriangle(s, s + 1, s + 2);
             AddTriangle(s + 2, s + 3, s);
-        }
-        // One vertex per triangle corner.
-        public void GetUIVertexStream(List<UIVertex> stream)
-        {
-            stream.Clear();
-            foreach (int i in m_Indices) stream.Add(m_Verts[i]);
         }
         internal List<UIVertex> verts { get { return m_Verts; } }
         internal List<int> indices { get { return m_Indices; } }
@@ -165,7 +155,5 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        [SerializeField] bool m_Maskable = true;
-        public bool maskable { get { return m_Maskable; } set { m_Maskable = value; } }
     }
 }

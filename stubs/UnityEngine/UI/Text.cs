@@ -43,8 +43,6 @@ namespace UnityEngine
         readonly List<UIVertex> m_Verts = new List<UIVertex>();
 
         public IList<UIVertex> verts { get { return m_Verts; } }
-        public int vertexCount { get { return m_Verts.Count; } }
-        public int characterCount { get { return m_Verts.Count / 4; } }
         public int lineCount { get; private set; }
 
         public bool Populate(string str, TextGenerationSettings settings)
