@@ -17,8 +17,7 @@ namespace SLua
 
     public class LuaBinderAttribute : Attribute
     {
-        public int order;
-        public LuaBinderAttribute(int order) { this.order = order; }
+        public LuaBinderAttribute(int order) { }
     }
 
     public class CustomLuaClassAttribute : Attribute { }

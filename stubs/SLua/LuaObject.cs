@@ -30,9 +30,8 @@ namespace SLua
         {
             LuaState st = LuaState.get(l);
             st.pendingName = name;
-            st.pendingMethods = new List<KeyValuePair<string, LuaCSFunction>>();
-            st.pendingStatics = new List<KeyValuePair<string, LuaCSFunction>>();
-            st.pendingProps = new List<(string, LuaCSFunction, LuaCSFunction, bool)>();
+            st.pending = new Dictionary<string, LuaCSFunction>[6];
+            for (int i = 0; i < 6; i++) st.pending[i] = new Dictionary<string, LuaCSFunction>();
             pushPath(l, name);
         }
 
@@ -61,15 +60,17 @@ namespace SLua
         // A function named x_s is static (x on the type table); any other is an instance method.
         public static void addMember(IntPtr l, LuaCSFunction func)
         {
-            LuaState st = LuaState.get(l);
             string name = func.Method.Name;
             bool stat = name.EndsWith("_s");
-            (stat ? st.pendingStatics : st.pendingMethods).Add(new KeyValuePair<string, LuaCSFunction>(stat ? name.Substring(0, name.Length - 2) : name, func));
+            LuaState.get(l).pending[stat ? 3 : 0][stat ? name.Substring(0, name.Length - 2) : name] = func;
         }
 
         public static void addMember(IntPtr l, string name, LuaCSFunction get, LuaCSFunction set, bool instance)
         {
-            LuaState.get(l).pendingProps.Add((name, get, set, instance));
+            var p = LuaState.get(l).pending;
+            int b = instance ? 0 : 3;
+            if (get != null) p[b + 1][name] = get;
+            if (set != null) p[b + 2][name] = set;
         }
 
         // An enum value on the table getEnumTable left on the stack.
@@ -107,14 +108,7 @@ namespace SLua
             return 2;
         }
 
-        public static void pushValue(IntPtr l, bool b) { K(l).PushBoolean(b); }
-        public static void pushValue(IntPtr l, int i) { K(l).PushInteger(i); }
-        public static void pushValue(IntPtr l, float f) { pushNumber(K(l), f); }
-        public static void pushValue(IntPtr l, double d) { pushNumber(K(l), d); }
-        public static void pushValue(IntPtr l, string s) { pushVar(l, s); }
         public static void pushValue(IntPtr l, object o) { pushVar(l, o); }
-        // Without it an engine object would take the bool overload through Object's bool conversion.
-        public static void pushValue(IntPtr l, UnityEngine.Object o) { pushVar(l, o); }
 
         public static void pushEnum(IntPtr l, int e) { K(l).PushInteger(e); }
 
@@ -193,16 +187,11 @@ namespace SLua
             return op;
         }
 
-        public static bool matchType(IntPtr l, int p, Type t)
-        {
-            return score(K(l), p, t) > 0;
-        }
-
         public static bool matchType(IntPtr l, int total, int from, params Type[] t)
         {
             if (total - from + 1 != t.Length) return false;
             for (int i = 0; i < t.Length; i++)
-                if (!matchType(l, from + i, t[i])) return false;
+                if (score(K(l), from + i, t[i]) == 0) return false;
             return true;
         }
 
@@ -285,12 +274,6 @@ namespace SLua
                     }
                     if (t.IsAssignableFrom(typeof(LuaTable))) return new LuaTable(l, p);
                     if (t.IsArray || isList(t)) return tableToList(l, p, t);
-                    if (typeof(Delegate).IsAssignableFrom(t))
-                    {
-                        Delegate d;
-                        delegateArg(l, p, t, out d);
-                        return d;
-                    }
                     break;
                 case LuaType.Function:
                     if (typeof(Delegate).IsAssignableFrom(t)) return LuaReflect.makeDelegate(l, p, t);
@@ -299,7 +282,6 @@ namespace SLua
                 case LuaType.UserData:
                     object o = LuaState.get(l).objectAt(k, p);
                     if (t.IsInstanceOfType(o)) return o;
-                    if (o is IConvertible && numeric(t)) return t.IsEnum ? Enum.ToObject(t, o) : Convert.ChangeType(o, t);
                     break;
             }
             throw new LuaException(t.Name + " expected, got " + typeName(k, p));
@@ -331,25 +313,19 @@ namespace SLua
         {
             Lua k = K(l);
             p = k.AbsIndex(p);
-            d = null;
-            switch (k.Type(p))
+            if (k.Type(p) != LuaType.Table)
             {
-                case LuaType.Function:
-                    d = LuaReflect.makeDelegate(l, p, t);
-                    return 0;
-                case LuaType.Table:
-                    k.RawGetInteger(p, 1);
-                    string op = k.ToString(-1, false);
-                    k.RawGetInteger(p, 2);
-                    d = (Delegate)checkVar(l, k.GetTop(), t);
-                    k.Pop(2);
-                    if (op == "+=") return 1;
-                    if (op == "-=") return 2;
-                    throw new LuaException("delegate op must be \"+=\" or \"-=\"");
-                default:
-                    d = (Delegate)checkVar(l, p, t);
-                    return 0;
+                d = (Delegate)checkVar(l, p, t);
+                return 0;
             }
+            k.RawGetInteger(p, 1);
+            string op = k.ToString(-1, false);
+            k.RawGetInteger(p, 2);
+            d = (Delegate)checkVar(l, k.GetTop(), t);
+            k.Pop(2);
+            if (op == "+=") return 1;
+            if (op == "-=") return 2;
+            throw new LuaException("delegate op must be \"+=\" or \"-=\"");
         }
 
         // How well the Lua value at p fits type t: 0 not at all, higher is closer.
@@ -378,13 +354,13 @@ namespace SLua
                 case LuaType.Table:
                     if (t == typeof(Type)) return LuaState.get(k.Handle).typeOfTable(k, p) > 0 ? 3 : 0;
                     if (t.IsAssignableFrom(typeof(LuaTable))) return 2;
-                    return t.IsArray || isList(t) || typeof(Delegate).IsAssignableFrom(t) ? 1 : 0;
+                    return t.IsArray || isList(t) ? 1 : 0;
                 case LuaType.Function:
                     return typeof(Delegate).IsAssignableFrom(t) ? 3 : t.IsAssignableFrom(typeof(LuaFunction)) ? 2 : 0;
                 case LuaType.UserData:
                     object o = LuaState.get(k.Handle).objectAt(k, p);
                     if (o == null) return 0;
-                    return o.GetType() == t ? 4 : t.IsInstanceOfType(o) ? 3 : o is IConvertible && numeric(t) ? 1 : 0;
+                    return o.GetType() == t ? 4 : t.IsInstanceOfType(o) ? 3 : 0;
             }
             return 0;
         }

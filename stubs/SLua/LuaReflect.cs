@@ -26,7 +26,7 @@ namespace SLua
         internal static readonly Dictionary<string, LuaCSFunction> Entries = new Dictionary<string, LuaCSFunction>
         {
             { "rget", guard(rget) }, { "rset", guard(rset) }, { "sget", guard(sget) }, { "sset", guard(sset) },
-            { "rnew", guard(rnew) }, { "tostr", guard(tostr) }, { "eq", guard(eq) }, { "dcall", guard(dcall) },
+            { "rnew", guard(rnew) }, { "tostr", guard(tostr) }, { "eq", guard(eq) },
             { "resolve", guard(resolve) }, { "load", guard(load) }, { "log", guard(log) }, { "gc", gc },
         };
         static readonly LuaCSFunction callMethodF = guard(callMethod), callStaticF = guard(callStatic);
@@ -96,8 +96,7 @@ namespace SLua
 
         static readonly Dictionary<(Type, string, bool), object> members = new Dictionary<(Type, string, bool), object>();
 
-        // MethodBase[] for a method group (".ctor": the constructors), FieldInfo, PropertyInfo, EventInfo,
-        // a nested Type, or null.
+        // MethodBase[] for a method group (".ctor": the constructors), FieldInfo, PropertyInfo, a nested Type, or null.
         static object member(Type t, string name, bool isStatic)
         {
             var key = (t, name, isStatic);
@@ -109,7 +108,6 @@ namespace SLua
             if (ms.Length > 0) m = ms;
             else m = (object)t.GetField(name, f)
                 ?? (object)t.GetProperties(f).FirstOrDefault(x => x.Name == name && x.GetIndexParameters().Length == 0)
-                ?? (object)t.GetEvent(name, f)
                 ?? (isStatic ? t.GetNestedType(name, BindingFlags.Public) : null);
             return members[key] = m;
         }
@@ -124,20 +122,13 @@ namespace SLua
         {
             FieldInfo fi = m as FieldInfo;
             PropertyInfo pi = m as PropertyInfo;
-            EventInfo ev = m as EventInfo;
-            Type mt = fi != null ? fi.FieldType : pi != null ? pi.PropertyType : ev != null ? ev.EventHandlerType : null;
+            Type mt = fi != null ? fi.FieldType : pi != null ? pi.PropertyType : null;
             if (mt == null) throw new LuaException("can not set that member");
             object v;
             if (typeof(Delegate).IsAssignableFrom(mt))
             {
                 Delegate d;
                 int op = LuaObject.delegateArg(l, p, mt, out d);
-                if (ev != null)
-                {
-                    if (op == 2) ev.RemoveEventHandler(target, d);
-                    else ev.AddEventHandler(target, d);
-                    return;
-                }
                 v = op == 1 ? Delegate.Combine((Delegate)getValue(m, target), d) : op == 2 ? Delegate.Remove((Delegate)getValue(m, target), d) : d;
             }
             else v = LuaObject.checkVar(l, p, mt);
@@ -223,26 +214,19 @@ namespace SLua
         static int sset(IntPtr l, Lua k)
         {
             object m = k.Type(2) == LuaType.String ? member(LuaState.get(l).types[(int)k.ToInteger(1)], k.ToString(2, false), true) : null;
-            bool handled = m is FieldInfo || m is PropertyInfo || m is EventInfo;
+            bool handled = m is FieldInfo || m is PropertyInfo;
             if (handled) setValue(l, m, null, 3);
             return ok(l, handled);
         }
 
         // ---- calls ----
 
-        static readonly Dictionary<MethodBase, (ParameterInfo[], bool)> sigs = new Dictionary<MethodBase, (ParameterInfo[], bool)>();
-
         // The parameters, and whether the last is a params array.
         static ParameterInfo[] sig(MethodBase m, out bool pa)
         {
-            (ParameterInfo[], bool) s;
-            if (!sigs.TryGetValue(m, out s))
-            {
-                ParameterInfo[] ps = m.GetParameters();
-                sigs[m] = s = (ps, ps.Length > 0 && ps[ps.Length - 1].IsDefined(typeof(ParamArrayAttribute), false));
-            }
-            pa = s.Item2;
-            return s.Item1;
+            ParameterInfo[] ps = m.GetParameters();
+            pa = ps.Length > 0 && ps[ps.Length - 1].IsDefined(typeof(ParamArrayAttribute), false);
+            return ps;
         }
 
         // How well arguments first..first+argc-1 fit m; 0 when they do not.
@@ -327,19 +311,6 @@ namespace SLua
             Type t = st.types[st.typeOfTable(k, 1)];
             if (t.IsValueType && k.GetTop() == 1) return ok(l, Activator.CreateInstance(t));
             return invoke(l, k, (MethodBase[])member(t, ".ctor", false), null, 2, t.Name);
-        }
-
-        // d(...) on a C# delegate.
-        static int dcall(IntPtr l, Lua k)
-        {
-            Delegate d = LuaObject.checkSelf(l) as Delegate;
-            if (d == null) throw new LuaException("attempt to call a " + LuaObject.typeName(k, 1));
-            MethodInfo inv = d.GetType().GetMethod("Invoke");
-            ParameterInfo[] ps = inv.GetParameters();
-            object[] args = new object[ps.Length];
-            for (int i = 0; i < ps.Length; i++) args[i] = LuaObject.checkVar(l, i + 2, ps[i].ParameterType);
-            object r = d.DynamicInvoke(args);
-            return inv.ReturnType == typeof(void) ? done(l) : ok(l, r);
         }
 
         // ---- metamethods and services ----

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using KeraLua;
@@ -14,7 +13,7 @@ namespace SLua
         public LuaException(string msg) : base(msg) { }
     }
 
-    public class LuaState : IDisposable
+    public class LuaState
     {
         // Lua side of the binding: every C# function answers `ok, ...`; wrap turns `false, msg` into a Lua error.
         const string Boot = @"
@@ -24,7 +23,7 @@ local type, rawget, rawset, getmetatable, setmetatable, error, pairs, gmatch, se
 local function chk(ok, ...) if ok then return ... end error((...), 2) end
 local function wrap(f) return function(...) return chk(f(...)) end end
 local rget, rset, sget, sset, rnew, resolve = wrap(S.rget), wrap(S.rset), wrap(S.sget), wrap(S.sset), wrap(S.rnew), wrap(S.resolve)
-local tostr, eq, dcall, log, load_ = wrap(S.tostr), wrap(S.eq), wrap(S.dcall), wrap(S.log), wrap(S.load)
+local tostr, eq, log, load_ = wrap(S.tostr), wrap(S.eq), wrap(S.log), wrap(S.load)
 local H = {udcache = setmetatable({}, {__mode = 'v'})}
 local function index(u, k)
   local mt = getmetatable(u)
@@ -77,7 +76,7 @@ local function snewindex(t, k, v)
   if not sset(getmetatable(t).__cstype, k, v) then rawset(t, k, v) end
 end
 function H.newmt(id, name, base)
-  return {__index = index, __newindex = newindex, __gc = S.gc, __tostring = tostr, __eq = eq, __call = dcall, __name = name,
+  return {__index = index, __newindex = newindex, __gc = S.gc, __tostring = tostr, __eq = eq, __name = name,
           __cstype = id, base = base, methods = {}, getters = {}, setters = {}}
 end
 local function newtmt(id, base, ctor, name)
@@ -126,18 +125,7 @@ function H.getpath(name)
   end
   return v
 end
-function H.setpath(name, val)
-  local t, last = _G
-  for p in gmatch(name, '[^%.]+') do
-    if last then
-      local v = t[last]
-      if v == nil then v = {}; t[last] = v end
-      t = v
-    end
-    last = p
-  end
-  t[last] = val
-end
+function H.setglobal(name, val) _G[name] = val end
 function H.get(t, k) return t[k] end
 function H.set(t, k, v) t[k] = v end
 function H.invoke(t, k, ...) return t[k](...) end
@@ -159,7 +147,6 @@ setmetatable(_G, nsmt)
 return H
 ";
 
-        public static LuaState main;
         static readonly Dictionary<IntPtr, LuaState> states = new Dictionary<IntPtr, LuaState>();
         static IntPtr lastL;
         static LuaState lastS;
@@ -183,10 +170,10 @@ return H
         internal int delegatePrune = 64;
         internal readonly ConcurrentQueue<int> unrefs = new ConcurrentQueue<int>();
 
-        // Members collected between getTypeTable and createTypeMetatable.
+        // Members collected between getTypeTable and createTypeMetatable: methods, getters, setters,
+        // then static methods, getters, setters.
         internal string pendingName;
-        internal List<KeyValuePair<string, LuaCSFunction>> pendingMethods, pendingStatics;
-        internal List<(string name, LuaCSFunction get, LuaCSFunction set, bool inst)> pendingProps;
+        internal Dictionary<string, LuaCSFunction>[] pending;
 
         // Reads module "a.b" (the bytes of lua/a/b.lua) for require; null when there is none.
         public Func<string, byte[]> loaderDelegate;
@@ -201,7 +188,6 @@ return H
             K.Encoding = Encoding.UTF8;
             handle = K.Handle;
             states[handle] = this;
-            main = this;
             if (K.LoadString(Boot, "=slua") != LuaStatus.OK)
                 throw new LuaException(K.ToString(-1, false));
             K.NewTable();
@@ -239,10 +225,7 @@ return H
             lastL = IntPtr.Zero;
             lastS = null;
             LuaDLL.Forget();
-            if (main == this) main = null;
         }
-
-        public void Dispose() { Close(); }
 
         // ---- running code and globals (protected; Lua errors are logged and give null) ----
 
@@ -264,11 +247,11 @@ return H
             return pcall(top, null);
         }
 
-        // A global by dotted name, e.g. state["UI.UIDialog"]; setting creates the missing tables.
+        // A global by dotted name, e.g. state["UI.UIDialog"]; setting sets the global of that exact name.
         public object this[string path]
         {
             get { return helperCall("getpath", new object[] { path }); }
-            set { helperCall("setpath", new object[] { path, value }); }
+            set { helperCall("setglobal", new object[] { path, value }); }
         }
 
         public LuaFunction getFunction(string path) { return this[path] as LuaFunction; }
@@ -403,34 +386,22 @@ return H
             pushRegistered(k, ttRefs, b);
             if (con == null) k.PushNil();
             else k.PushCFunction(LuaObject.native(con));
-            var props = pendingProps ?? new List<(string name, LuaCSFunction get, LuaCSFunction set, bool inst)>();
-            Func<bool, bool, IEnumerable<KeyValuePair<string, LuaCSFunction>>> pick = (inst, get) => props
-                .Where(p => p.inst == inst && (get ? p.get : p.set) != null)
-                .Select(p => new KeyValuePair<string, LuaCSFunction>(p.name, get ? p.get : p.set));
-            pushFunctions(k, pendingMethods);
-            pushFunctions(k, pick(true, true));
-            pushFunctions(k, pick(true, false));
-            pushFunctions(k, pendingStatics);
-            pushFunctions(k, pick(false, true));
-            pushFunctions(k, pick(false, false));
+            for (int i = 0; i < 6; i++)
+            {
+                k.NewTable();
+                if (pending != null)
+                    foreach (var kv in pending[i])
+                    {
+                        k.PushCFunction(LuaObject.native(kv.Value));
+                        k.SetField(-2, kv.Key);
+                    }
+            }
             call(k, 12, 1);
             mtRefs[self] = k.Ref(LuaRegistry.Index);
             ttRefs[self] = k.Ref(LuaRegistry.Index);
             registered.Add(self);
-            pendingMethods = pendingStatics = null;
-            pendingProps = null;
+            pending = null;
             pendingName = null;
-        }
-
-        void pushFunctions(Lua k, IEnumerable<KeyValuePair<string, LuaCSFunction>> fs)
-        {
-            k.NewTable();
-            if (fs != null)
-                foreach (var kv in fs)
-                {
-                    k.PushCFunction(LuaObject.native(kv.Value));
-                    k.SetField(-2, kv.Key);
-                }
         }
 
         // ---- objects ----

@@ -6,7 +6,7 @@ using KeraLua;
 
 namespace SLua
 {
-    public class LuaVar : IDisposable
+    public class LuaVar
     {
         internal LuaState state;
         internal int valueref;
@@ -22,13 +22,6 @@ namespace SLua
         ~LuaVar()
         {
             if (valueref != 0 && !state.closed) state.unrefs.Enqueue(valueref);
-        }
-
-        public void Dispose()
-        {
-            if (valueref != 0 && !state.closed) state.K.Unref(LuaRegistry.Index, valueref);
-            valueref = 0;
-            GC.SuppressFinalize(this);
         }
 
         internal void push(Lua k) { k.RawGetInteger(LuaRegistry.Index, valueref); }
@@ -61,7 +54,6 @@ namespace SLua
         public object this[int index]
         {
             get { return state.helperCall("get", new object[] { this, index }); }
-            set { state.helperCall("set", new object[] { this, index, value }); }
         }
 
         public int length()
