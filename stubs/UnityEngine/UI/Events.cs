@@ -6,44 +6,27 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     // Listeners added at run time are not serialized, so Instantiate gives the copy an event with
     // none (as Unity does). Invoke runs a snapshot: listeners added during a call wait for the next.
     [Serializable]
-    public abstract class UnityEventBase
+    public abstract class UnityEventBase<TAction> where TAction : Delegate
     {
-        [NonSerialized] List<Delegate> m_Calls;
+        [NonSerialized] List<TAction> m_Calls;
 
-        List<Delegate> Calls { get { return m_Calls ?? (m_Calls = new List<Delegate>()); } }
-
-        protected void Add(Delegate d) { if (d != null) Calls.Add(d); }
-        protected void Remove(Delegate d) { Calls.RemoveAll(c => c.Equals(d)); }
-        protected Delegate[] Snapshot() { return Calls.ToArray(); }
-
+        public void AddListener(TAction call) { if (call != null) (m_Calls ??= new List<TAction>()).Add(call); }
+        protected TAction[] Snapshot() { return m_Calls?.ToArray() ?? Array.Empty<TAction>(); }
     }
 
     [Serializable]
-    public class UnityEvent : UnityEventBase
+    public class UnityEvent : UnityEventBase<UnityAction>
     {
-        public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
-        public void Invoke() { foreach (var d in Snapshot()) ((UnityAction)d)(); }
+        public void Invoke() { foreach (var d in Snapshot()) d(); }
     }
 
     [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
+    public class UnityEvent<T0> : UnityEventBase<UnityAction<T0>>
     {
-        public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
-        public void Invoke(T0 arg0) { foreach (var d in Snapshot()) ((UnityAction<T0>)d)(arg0); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1) { foreach (var d in Snapshot()) ((UnityAction<T0, T1>)d)(arg0, arg1); }
+        public void Invoke(T0 arg0) { foreach (var d in Snapshot()) d(arg0); }
     }
 }

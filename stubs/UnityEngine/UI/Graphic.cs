@@ -24,35 +24,17 @@ namespace UnityEngine.UI
         float preferredHeight { get; }
     }
 
-    public class VertexHelper : IDisposable
+    // The vertices of the quads added, four corners each (triangles 0-1-2 and 2-3-0).
+    public class VertexHelper
     {
-        readonly List<UIVertex> m_Verts = new List<UIVertex>();
-        readonly List<int> m_Indices = new List<int>();
-
-        public int currentVertCount { get { return m_Verts.Count; } }
-        public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
-        public void AddVert(UIVertex v) { m_Verts.Add(v); }
-        public void AddVert(Vector3 position, Color32 color, Vector2 uv0)
-        {
-            AddVert(new UIVertex { position = position, color = color, uv0 = uv0 });
-        }
-        public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2); }
-        // Four corners in order; two triangles 0-1-2 and 2-3-0.
-        public void AddUIVertexQuad(UIVertex[] verts)
-        {
-            int s = m_Verts.Count;
-            for (int i = 0; i < 4; i++) m_Verts.Add(verts[i]);
-            AddTriangle(s, s + 1, s + 2);
-            AddTriangle(s + 2, s + 3, s);
-        }
-        internal List<UIVertex> verts { get { return m_Verts; } }
-        internal List<int> indices { get { return m_Indices; } }
-        public void Dispose() { }
+        internal readonly List<UIVertex> verts = new List<UIVertex>();
+        public void Clear() { verts.Clear(); }
+        public void AddUIVertexQuad(UIVertex[] quad) { verts.AddRange(quad); }
     }
 
     // A graphic made dirty (by a change, by being enabled, or by its rect changing size) is rebuilt
     // once, at the next EngineHost frame: OnPopulateMesh fills a new VertexHelper and the result is
-    // kept in meshVertices/meshIndices.
+    // kept in meshVertices.
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
@@ -61,46 +43,35 @@ namespace UnityEngine.UI
 
         static Graphic() { EngineHost.OnFrame += RebuildDirty; }
 
-        [SerializeField] protected Material m_Material;
+        [SerializeField] Material m_Material;
         [SerializeField] Color m_Color = Color.white;
         [SerializeField] bool m_RaycastTarget = true;
 
         [NonSerialized] public List<UIVertex> meshVertices = new List<UIVertex>();
-        [NonSerialized] public List<int> meshIndices = new List<int>();
         [NonSerialized] Vector2 m_BuiltSize;
 
-        public virtual Color color
+        public Color color
         {
             get { return m_Color; }
             set { if (m_Color == value) return; m_Color = value; SetVerticesDirty(); }
         }
-        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-        public virtual Material material
-        {
-            get { return m_Material; }
-            set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); }
-        }
-        public virtual Texture mainTexture { get { return null; } }
+        public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        public Material material { get { return m_Material; } set { m_Material = value; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
-        public virtual void SetNativeSize() { }
-        public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
-        public virtual void SetLayoutDirty() { }
-        public virtual void SetMaterialDirty() { }
-        public virtual void SetVerticesDirty()
+        public void SetVerticesDirty()
         {
             if (IsActive()) s_Dirty.Add(this);
         }
 
         // No canvas scaling here, so points are already on pixels.
         public Vector2 PixelAdjustPoint(Vector2 point) { return point; }
-        public Rect GetPixelAdjustedRect() { return rectTransform.rect; }
 
         protected override void OnEnable()
         {
             base.OnEnable();
             if (!s_Enabled.Contains(this)) s_Enabled.Add(this);
-            SetAllDirty();
+            SetVerticesDirty();
         }
         protected override void OnDisable()
         {
@@ -109,32 +80,20 @@ namespace UnityEngine.UI
             base.OnDisable();
         }
 
-        protected virtual void UpdateGeometry()
-        {
-            var vh = new VertexHelper();
-            OnPopulateMesh(vh);
-            meshVertices = new List<UIVertex>(vh.verts);
-            meshIndices = new List<int>(vh.indices);
-            m_BuiltSize = rectTransform.rect.size;
-        }
-
         // A plain quad over the rect in the graphic's color.
         protected virtual void OnPopulateMesh(VertexHelper vh)
         {
-            var r = GetPixelAdjustedRect();
             vh.Clear();
-            AddQuad(vh, r, new Rect(0, 0, 1, 1), color);
+            AddQuad(vh, rectTransform.rect, new Rect(0, 0, 1, 1), color);
         }
 
         internal static void AddQuad(VertexHelper vh, Rect r, Rect uv, Color32 c)
         {
-            int s = vh.currentVertCount;
-            vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(uv.xMin, uv.yMin));
-            vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(uv.xMin, uv.yMax));
-            vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector2(uv.xMax, uv.yMax));
-            vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(uv.xMax, uv.yMin));
-            vh.AddTriangle(s, s + 1, s + 2);
-            vh.AddTriangle(s + 2, s + 3, s);
+            vh.AddUIVertexQuad(new[] {
+                new UIVertex { position = new Vector3(r.xMin, r.yMin), color = c, uv0 = new Vector2(uv.xMin, uv.yMin) },
+                new UIVertex { position = new Vector3(r.xMin, r.yMax), color = c, uv0 = new Vector2(uv.xMin, uv.yMax) },
+                new UIVertex { position = new Vector3(r.xMax, r.yMax), color = c, uv0 = new Vector2(uv.xMax, uv.yMax) },
+                new UIVertex { position = new Vector3(r.xMax, r.yMin), color = c, uv0 = new Vector2(uv.xMax, uv.yMin) } });
         }
 
         // Layout first (content size fitters), then every dirty graphic that is still active.
@@ -148,7 +107,14 @@ namespace UnityEngine.UI
             foreach (var g in dirty)
             {
                 if (g == null || !g.IsActive()) continue;
-                try { g.UpdateGeometry(); } catch (Exception e) { Debug.LogException(e); }
+                try
+                {
+                    var vh = new VertexHelper();
+                    g.OnPopulateMesh(vh);
+                    g.meshVertices = vh.verts;
+                    g.m_BuiltSize = g.rectTransform.rect.size;
+                }
+                catch (Exception e) { Debug.LogException(e); }
             }
         }
     }

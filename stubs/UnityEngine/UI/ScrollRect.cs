@@ -6,9 +6,8 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    // The scroll position is where the content sits in the viewport. onValueChanged gets the
-    // normalized position when it changes: at once when set through the normalized positions, and
-    // at the frame's LateUpdate when the content was moved or resized by other means.
+    // onValueChanged gets the normalized scroll position (where the content sits in the viewport)
+    // at the frame's LateUpdate when the content was moved or resized.
     [RequireComponent(typeof(RectTransform))]
     public class ScrollRect : UIBehaviour
     {
@@ -16,61 +15,34 @@ namespace UnityEngine.UI
 
         [SerializeField] RectTransform m_Content;
         [SerializeField] RectTransform m_Viewport;
-        [SerializeField] bool m_Horizontal = true;
-        [SerializeField] bool m_Vertical = true;
         [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
         [NonSerialized] Vector2 m_PrevPosition, m_PrevSize;
         [NonSerialized] bool m_HasPrev;
 
         public RectTransform content { get { return m_Content; } set { m_Content = value; m_HasPrev = false; } }
         public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
-        public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
-        public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
-        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } }
 
         RectTransform viewRect { get { return m_Viewport != null ? m_Viewport : transform as RectTransform; } }
 
-        // The content's rect in the view's own space.
-        Rect ContentBounds()
-        {
-            var c = new Vector3[4];
-            m_Content.GetWorldCorners(c);
-            Vector2 min = viewRect.InverseTransformPoint(c[0]), max = min;
-            for (int i = 1; i < 4; i++) { Vector2 p = viewRect.InverseTransformPoint(c[i]); min = Vector2.Min(min, p); max = Vector2.Max(max, p); }
-            return new Rect(min, max - min);
-        }
-
-        // 0 when the content's left (bottom) edge is at the view's, 1 when its right (top) edge is.
-        float GetNormalized(int axis)
-        {
-            if (m_Content == null) return 0;
-            Rect b = ContentBounds(), v = viewRect.rect;
-            float hidden = b.size[axis] - v.size[axis];
-            if (hidden <= 0) return v.min[axis] > b.min[axis] ? 1 : 0;
-            return (v.min[axis] - b.min[axis]) / hidden;
-        }
-
-        protected virtual void SetNormalizedPosition(float value, int axis)
-        {
-            if (m_Content == null) return;
-            Rect b = ContentBounds(), v = viewRect.rect;
-            float hidden = b.size[axis] - v.size[axis];
-            float move = v.min[axis] - value * hidden - b.min[axis];
-            var pos = m_Content.anchoredPosition;
-            if (Mathf.Abs(move) > 0.01f)
-            {
-                pos[axis] += move;
-                m_Content.anchoredPosition = pos;
-            }
-            CheckChanged();
-        }
-
-        public float horizontalNormalizedPosition { get { return GetNormalized(0); } set { SetNormalizedPosition(value, 0); } }
-        public float verticalNormalizedPosition { get { return GetNormalized(1); } set { SetNormalizedPosition(value, 1); } }
+        // Per axis: 0 when the content's left (bottom) edge is at the view's, 1 when its right (top) edge is.
         public Vector2 normalizedPosition
         {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set { SetNormalizedPosition(value.x, 0); SetNormalizedPosition(value.y, 1); }
+            get
+            {
+                var c = new Vector3[4];
+                m_Content.GetWorldCorners(c);
+                Vector2 min = viewRect.InverseTransformPoint(c[0]), max = min;
+                for (int i = 1; i < 4; i++) { Vector2 p = viewRect.InverseTransformPoint(c[i]); min = Vector2.Min(min, p); max = Vector2.Max(max, p); }
+                Rect v = viewRect.rect;
+                var n = Vector2.zero;
+                for (int a = 0; a < 2; a++)
+                {
+                    float hidden = max[a] - min[a] - v.size[a];
+                    n[a] = hidden <= 0 ? (v.min[a] > min[a] ? 1 : 0) : (v.min[a] - min[a]) / hidden;
+                }
+                return n;
+            }
         }
 
         void CheckChanged()
@@ -92,7 +64,7 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class ContentSizeFitter : UIBehaviour
     {
-        public enum FitMode { Unconstrained, MinSize, PreferredSize }
+        public enum FitMode { Unconstrained, PreferredSize }
 
         static readonly List<ContentSizeFitter> s_Enabled = new List<ContentSizeFitter>();
 
@@ -118,14 +90,12 @@ namespace UnityEngine.UI
             FitAxis(rt, 1, m_VerticalFit);
         }
 
-        // Text and Image have no minimum size, so MinSize makes the axis 0.
         void FitAxis(RectTransform rt, int axis, FitMode mode)
         {
             if (mode == FitMode.Unconstrained) return;
             float size = 0;
-            if (mode == FitMode.PreferredSize)
-                foreach (var e in GetComponents<ILayoutElement>())
-                    if (!(e is Behaviour b) || b.isActiveAndEnabled) size = Mathf.Max(size, axis == 0 ? e.preferredWidth : e.preferredHeight);
+            foreach (var e in GetComponents<ILayoutElement>())
+                if (!(e is Behaviour b) || b.isActiveAndEnabled) size = Mathf.Max(size, axis == 0 ? e.preferredWidth : e.preferredHeight);
             if (rt.rect.size[axis] != size) rt.SetSizeWithCurrentAnchors((RectTransform.Axis)axis, size);
         }
     }

@@ -3,29 +3,21 @@
 // fontSize tall, and lines advance by fontSize * lineSpacing.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
     public enum HorizontalWrapMode { Wrap, Overflow }
-    public enum VerticalWrapMode { Truncate, Overflow }
 
     public struct TextGenerationSettings
     {
-        public Font font;
         public Color color;
         public int fontSize;
         public float lineSpacing;
         public bool richText;
-        public float scaleFactor;
-        public FontStyle fontStyle;
         public TextAnchor textAnchor;
-        public bool resizeTextForBestFit;
-        public int resizeTextMinSize;
-        public int resizeTextMaxSize;
-        public VerticalWrapMode verticalOverflow;
         public HorizontalWrapMode horizontalOverflow;
         public Vector2 generationExtents;
         public Vector2 pivot;
@@ -36,47 +28,38 @@ namespace UnityEngine
     // top-left, top-right, bottom-right, bottom-left, plus one empty quad after the last character,
     // as Unity's generator makes. Wrapping (HorizontalWrapMode.Wrap with a width) breaks before a
     // character that would cross the right edge. Positions are relative to the rect's pivot, in
-    // pixels (scaleFactor).
+    // pixels.
     public sealed class TextGenerator
     {
         static readonly Regex s_Tag = new Regex(@"\G</?(b|i|size|color|material|quad)\b[^>]*>");
         readonly List<UIVertex> m_Verts = new List<UIVertex>();
 
         public IList<UIVertex> verts { get { return m_Verts; } }
-        public int lineCount { get; private set; }
 
         public bool Populate(string str, TextGenerationSettings settings)
         {
-            str = str ?? "";
-            int size = settings.fontSize;
-            if (settings.resizeTextForBestFit)
-                for (size = settings.resizeTextMaxSize; size > settings.resizeTextMinSize; size--)
-                {
-                    var lines = Break(str, settings, size, null, null, null);
-                    if (Height(lines.Count, settings, size) <= settings.generationExtents.y && Widest(lines) <= settings.generationExtents.x) break;
-                }
             m_Verts.Clear();
-            lineCount = Layout(str, settings, size);
+            Layout(str ?? "", settings);
             return true;
         }
 
         public float GetPreferredWidth(string str, TextGenerationSettings settings)
         {
             settings.horizontalOverflow = HorizontalWrapMode.Overflow;
-            return Widest(Break(str ?? "", settings, settings.fontSize, null, null, null)) * settings.scaleFactor;
+            return Widest(Break(str ?? "", settings, null, null, null));
         }
 
         public float GetPreferredHeight(string str, TextGenerationSettings settings)
         {
-            return Height(Break(str ?? "", settings, settings.fontSize, null, null, null).Count, settings, settings.fontSize) * settings.scaleFactor;
+            return Height(Break(str ?? "", settings, null, null, null).Count, settings);
         }
 
         static float Advance(char c, int size) { return c < 0x1100 ? size * 0.5f : size; }
-        static float Height(int lines, TextGenerationSettings s, int size) { return (lines - 1) * size * s.lineSpacing + size; }
+        static float Height(int lines, TextGenerationSettings s) { return ((lines - 1) * s.lineSpacing + 1) * s.fontSize; }
         static float Widest(List<float> lines) { float w = 0; foreach (var l in lines) w = Math.Max(w, l); return w; }
 
         // Places each character (and the end quad at index str.Length) on a line; returns line widths.
-        static List<float> Break(string s, TextGenerationSettings st, int size, float[] xs, float[] ws, int[] ln)
+        static List<float> Break(string s, TextGenerationSettings st, float[] xs, float[] ws, int[] ln)
         {
             var lines = new List<float> { 0 };
             bool wrap = st.horizontalOverflow == HorizontalWrapMode.Wrap && st.generationExtents.x > 0;
@@ -91,7 +74,7 @@ namespace UnityEngine
                     var m = s_Tag.Match(s, i);
                     if (m.Success) { tagEnd = i + m.Length; inTag = true; }
                 }
-                float w = inTag || c == '\n' || i == s.Length ? 0 : Advance(c, size);
+                float w = inTag || c == '\n' || i == s.Length ? 0 : Advance(c, st.fontSize);
                 if (wrap && w > 0 && x > 0 && x + w > st.generationExtents.x) { lines.Add(0); x = 0; }
                 if (xs != null) { xs[i] = x; ws[i] = w; ln[i] = lines.Count - 1; }
                 x += w;
@@ -101,27 +84,26 @@ namespace UnityEngine
             return lines;
         }
 
-        int Layout(string s, TextGenerationSettings st, int size)
+        void Layout(string s, TextGenerationSettings st)
         {
+            int size = st.fontSize;
             int n = s.Length + 1;
             var xs = new float[n]; var ws = new float[n]; var ln = new int[n];
-            var lines = Break(s, st, size, xs, ws, ln);
+            var lines = Break(s, st, xs, ws, ln);
             Vector2 ext = st.generationExtents, ap = UI.Text.GetTextAnchorPivot(st.textAnchor);
-            float lineH = size * st.lineSpacing, blockH = Height(lines.Count, st, size);
+            float lineH = size * st.lineSpacing, blockH = Height(lines.Count, st);
             float xMin = -st.pivot.x * ext.x, yMin = -st.pivot.y * ext.y;
             float top = yMin + ap.y * (ext.y - blockH) + blockH;
-            float k = st.scaleFactor > 0 ? st.scaleFactor : 1;
             Color32 col = st.color;
             for (int i = 0; i < n; i++)
             {
                 float x0 = xMin + ap.x * (ext.x - lines[ln[i]]) + xs[i], x1 = x0 + ws[i];
                 float y1 = top - ln[i] * lineH, y0 = y1 - size;
-                m_Verts.Add(new UIVertex { position = new Vector3(x0, y1) * k, color = col, uv0 = new Vector2(0, 1) });
-                m_Verts.Add(new UIVertex { position = new Vector3(x1, y1) * k, color = col, uv0 = new Vector2(1, 1) });
-                m_Verts.Add(new UIVertex { position = new Vector3(x1, y0) * k, color = col, uv0 = new Vector2(1, 0) });
-                m_Verts.Add(new UIVertex { position = new Vector3(x0, y0) * k, color = col, uv0 = new Vector2(0, 0) });
+                m_Verts.Add(new UIVertex { position = new Vector3(x0, y1), color = col, uv0 = new Vector2(0, 1) });
+                m_Verts.Add(new UIVertex { position = new Vector3(x1, y1), color = col, uv0 = new Vector2(1, 1) });
+                m_Verts.Add(new UIVertex { position = new Vector3(x1, y0), color = col, uv0 = new Vector2(1, 0) });
+                m_Verts.Add(new UIVertex { position = new Vector3(x0, y0), color = col, uv0 = new Vector2(0, 0) });
             }
-            return lines.Count;
         }
     }
 }
@@ -133,21 +115,14 @@ namespace UnityEngine.UI
         [SerializeField] protected string m_Text = "";
         [SerializeField] Font m_Font;
         [SerializeField] int m_FontSize = 14;
-        [SerializeField] FontStyle m_FontStyle;
         [SerializeField] TextAnchor m_Alignment;
         [SerializeField] bool m_RichText = true;
         [SerializeField] float m_LineSpacing = 1;
-        [SerializeField] bool m_BestFit;
-        [SerializeField] int m_MinSize = 10;
-        [SerializeField] int m_MaxSize = 40;
-        [SerializeField] HorizontalWrapMode m_HorizontalOverflow;
-        [SerializeField] VerticalWrapMode m_VerticalOverflow;
 
         [NonSerialized] protected bool m_DisableFontTextureRebuiltCallback;
-        [NonSerialized] TextGenerator m_Generator, m_LayoutGenerator;
+        [NonSerialized] TextGenerator m_Generator;
 
         public TextGenerator cachedTextGenerator { get { return m_Generator ?? (m_Generator = new TextGenerator()); } }
-        public TextGenerator cachedTextGeneratorForLayout { get { return m_LayoutGenerator ?? (m_LayoutGenerator = new TextGenerator()); } }
 
         void Set<T>(ref T field, T value)
         {
@@ -163,26 +138,17 @@ namespace UnityEngine.UI
         }
         public Font font { get { return m_Font; } set { Set(ref m_Font, value); } }
         public int fontSize { get { return m_FontSize; } set { Set(ref m_FontSize, value); } }
-        public FontStyle fontStyle { get { return m_FontStyle; } set { Set(ref m_FontStyle, value); } }
         public TextAnchor alignment { get { return m_Alignment; } set { Set(ref m_Alignment, value); } }
         public bool supportRichText { get { return m_RichText; } set { Set(ref m_RichText, value); } }
         public float lineSpacing { get { return m_LineSpacing; } set { Set(ref m_LineSpacing, value); } }
-        public bool resizeTextForBestFit { get { return m_BestFit; } set { Set(ref m_BestFit, value); } }
-        public int resizeTextMinSize { get { return m_MinSize; } set { Set(ref m_MinSize, value); } }
-        public int resizeTextMaxSize { get { return m_MaxSize; } set { Set(ref m_MaxSize, value); } }
-        public HorizontalWrapMode horizontalOverflow { get { return m_HorizontalOverflow; } set { Set(ref m_HorizontalOverflow, value); } }
-        public VerticalWrapMode verticalOverflow { get { return m_VerticalOverflow; } set { Set(ref m_VerticalOverflow, value); } }
         public float pixelsPerUnit { get { return 1; } }
 
         public TextGenerationSettings GetGenerationSettings(Vector2 extents)
         {
             return new TextGenerationSettings
             {
-                font = font, color = color, fontSize = fontSize, lineSpacing = lineSpacing, richText = supportRichText,
-                scaleFactor = pixelsPerUnit, fontStyle = fontStyle, textAnchor = alignment,
-                resizeTextForBestFit = resizeTextForBestFit, resizeTextMinSize = resizeTextMinSize, resizeTextMaxSize = resizeTextMaxSize,
-                verticalOverflow = verticalOverflow, horizontalOverflow = horizontalOverflow,
-                generationExtents = extents, pivot = rectTransform.pivot,
+                color = color, fontSize = fontSize, lineSpacing = lineSpacing, richText = supportRichText,
+                textAnchor = alignment, generationExtents = extents, pivot = rectTransform.pivot,
             };
         }
 
@@ -201,32 +167,14 @@ namespace UnityEngine.UI
             m_DisableFontTextureRebuiltCallback = true;
             cachedTextGenerator.Populate(text, GetGenerationSettings(rectTransform.rect.size));
             var verts = cachedTextGenerator.verts;
-            var quad = new UIVertex[4];
-            float unit = 1 / pixelsPerUnit;
-            for (int i = 0; i < verts.Count - 4; i++)
-            {
-                quad[i & 3] = verts[i];
-                quad[i & 3].position = quad[i & 3].position * unit;
-                if ((i & 3) == 3) toFill.AddUIVertexQuad(quad);
-            }
+            toFill.verts.AddRange(verts.Take(verts.Count - 4));
             m_DisableFontTextureRebuiltCallback = false;
         }
 
-        public virtual float preferredWidth
-        {
-            get { return cachedTextGeneratorForLayout.GetPreferredWidth(text, GetGenerationSettings(Vector2.zero)) / pixelsPerUnit; }
-        }
-        public virtual float preferredHeight
-        {
-            get { return cachedTextGeneratorForLayout.GetPreferredHeight(text, GetGenerationSettings(new Vector2(rectTransform.rect.width, 0))) / pixelsPerUnit; }
-        }
+        public float preferredWidth { get { return cachedTextGenerator.GetPreferredWidth(text, GetGenerationSettings(Vector2.zero)); } }
+        public float preferredHeight { get { return cachedTextGenerator.GetPreferredHeight(text, GetGenerationSettings(new Vector2(rectTransform.rect.width, 0))); } }
 
         // On one line for the screen printout: a line break shows as \n.
-        internal override string Describe()
-        {
-            string s;
-            try { s = text; } catch (Exception) { s = m_Text; }
-            return s == null ? null : s.Replace("\n", "\\n");
-        }
+        internal override string Describe() { return text?.Replace("\n", "\\n"); }
     }
 }
