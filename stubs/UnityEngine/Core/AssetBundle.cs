@@ -140,7 +140,7 @@ namespace UnityEngine
             Object o;
             if (t == typeof(TextAsset)) o = new TextAsset(e.ValueKind == JsonValueKind.String ? e.GetString() : Str(e, "text"));
             else if (t == typeof(Texture2D) || t == typeof(Texture)) o = new Texture2D(w, h);
-            else if (t == typeof(Sprite)) o = Sprite.Create(new Texture2D(w, h) { name = name }, new Rect(0, 0, w, h), new Vector2(.5f, .5f));
+            else if (t == typeof(Sprite)) o = Sprite.Create(new Texture2D(w, h) { name = name }, new Rect(0, 0, w, h), default, 100);
             else if (t == typeof(AudioClip)) o = new AudioClip { length = Get(e, "length").ValueKind == JsonValueKind.Number ? (float)Get(e, "length").GetDouble() : 1 };
             else if (t == typeof(Shader)) o = new Shader();
             else if (t == typeof(Material)) o = new Material(Shader.Find(Str(e, "shader") ?? name));

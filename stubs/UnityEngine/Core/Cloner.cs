@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldStays)
+        internal static Object Clone(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject ?? (original as Component)?.m_GameObject;
@@ -23,7 +23,6 @@ namespace UnityEngine
                 copy = CopyTree(srcGo, map);
                 foreach (var kv in map.ToArray()) if (kv.Key is Component c) CopyFields(c, kv.Value, map, 0);
                 copy.name = srcGo.name + "(Clone)";
-                if (parent != null) copy.m_Transform.SetParent(parent, worldStays);
             }
             finally { Scene.suspend--; }
             Scene.RefreshTree(copy);

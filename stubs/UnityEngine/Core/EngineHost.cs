@@ -139,9 +139,7 @@ namespace UnityEngine
 
         internal static void Frame(float dt)
         {
-            Time.deltaTime = dt; Time.unscaledDeltaTime = dt;
-            Time.time += dt; Time.unscaledTime += dt;
-            Time.frameCount++;
+            Time.deltaTime = dt; Time.time += dt;
             Input.BeginFrame();
             var list = Behaviours();
             foreach (var b in list) if (b.m_On && !b.m_Started && !b.m_Destroyed) { b.m_Started = true; Send(b, "Start"); }

@@ -9,11 +9,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static int frameCount { get; internal set; }
-        internal static void Reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = 0; frameCount = 0; }
+        internal static void Reset() { deltaTime = time = 0; }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
@@ -27,7 +24,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
     }
 
-    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum SystemLanguage { Chinese = 6, English = 10, Indonesian = 20, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 
@@ -38,7 +34,6 @@ namespace UnityEngine
         public static string dataPath { get; set; } = ".";
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
@@ -57,10 +52,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 720;
-        public static int height { get; set; } = 1280;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        internal static void Reset() { width = 720; height = 1280; sleepTimeout = SleepTimeout.SystemSetting; }
+        internal static void Reset() { sleepTimeout = SleepTimeout.SystemSetting; }
     }
 
     public static class SystemInfo
@@ -86,7 +79,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => s_Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => s_Values.ContainsKey(key);
         public static void DeleteAll() { s_Values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient s_Http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task m_Task;
@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             m_Task = Task.Run(() => Fetch(url));
         }
 
@@ -33,12 +32,10 @@ namespace UnityEngine
             catch (Exception e) { m_Error = e.InnerException?.Message ?? e.Message; m_Bytes = null; }
         }
 
-        public string url { get; private set; }
-        public bool isDone => m_Task.IsCompleted;
-        public float progress => isDone ? 1 : 0;
+        bool isDone => m_Task.IsCompleted;
         public override bool keepWaiting => !isDone;
         public string error => isDone ? m_Error : null;
-        public byte[] bytes => isDone && m_Bytes != null ? m_Bytes : new byte[0];
+        byte[] bytes => isDone && m_Bytes != null ? m_Bytes : new byte[0];
         public string text
         {
             get
@@ -51,6 +48,5 @@ namespace UnityEngine
         {
             get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; }
         }
-        public void Dispose() { }
     }
 }
