@@ -11,7 +11,7 @@ namespace DG.Tweening
         public static Tweener DOPath(this Transform target, Vector3[] path, float duration,
             PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10)
         {
-            PathTweener t = new PathTweener(target, path, pathType, pathMode, Math.Max(1, resolution));
+            PathTweener t = new PathTweener(target, path, pathType, Math.Max(1, resolution));
             t.duration = duration;
             DOTween.Add(t);
             return t;
@@ -23,16 +23,15 @@ namespace DG.Tweening
         readonly Transform target;
         readonly Vector3[] waypoints;
         readonly PathType type;
-        readonly PathMode mode;
         readonly int resolution;
         internal float lookAhead = -1;
         readonly List<Vector3> pts = new List<Vector3>(); // the path as a polyline
         float[] dist; // length along the polyline at each point
 
-        internal PathTweener(Transform target, Vector3[] waypoints, PathType type, PathMode mode, int resolution)
+        internal PathTweener(Transform target, Vector3[] waypoints, PathType type, int resolution)
         {
             this.target = target; this.waypoints = waypoints ?? new Vector3[0];
-            this.type = type; this.mode = mode; this.resolution = resolution;
+            this.type = type; this.resolution = resolution;
         }
 
         internal override bool Alive() { return target != null; }
@@ -66,8 +65,8 @@ namespace DG.Tweening
             return Vector3.Lerp(pts[i - 1], pts[i], (d - dist[i - 1]) / (dist[i] - dist[i - 1]));
         }
 
-        // Looking ahead: Sidescroller2D turns around Z so the object's X axis points ahead,
-        // TopDown2D turns around Y, the other modes point the object's Z axis ahead.
+        // Looking ahead turns the object around Z so its X axis points ahead, as Sidescroller2D
+        // does (the one mode the code looks ahead in).
         internal override void Apply(float f)
         {
             Vector3 pos = At(f);
@@ -75,11 +74,7 @@ namespace DG.Tweening
             if (lookAhead < 0) return;
             Vector3 d = At(f + lookAhead) - pos;
             if (d.sqrMagnitude < 1e-12f) return;
-            const double R = 180 / Math.PI;
-            float yaw = (float)(Math.Atan2(d.x, d.z) * R);
-            if (mode == PathMode.Sidescroller2D) target.eulerAngles = new Vector3(0, 0, (float)(Math.Atan2(d.y, d.x) * R));
-            else if (mode == PathMode.TopDown2D) target.eulerAngles = new Vector3(0, yaw, 0);
-            else target.eulerAngles = new Vector3((float)(-Math.Asin(d.y / d.magnitude) * R), yaw, 0);
+            target.eulerAngles = new Vector3(0, 0, (float)(Math.Atan2(d.y, d.x) * 180 / Math.PI));
         }
     }
 }

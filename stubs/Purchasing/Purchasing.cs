@@ -21,8 +21,6 @@ namespace UnityEngine.Purchasing
 
     public interface IStoreController
     {
-        ProductCollection products { get; }
-        void InitiatePurchase(Product product);
         void InitiatePurchase(string productId);
         void ConfirmPendingPurchase(Product product);
     }
@@ -64,10 +62,8 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type) { this.id = id; storeSpecificId = id; this.type = type; }
+        public ProductDefinition(string id, ProductType type) { this.id = id; }
         public string id { get; private set; }
-        public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
     }
 
     public class Product
@@ -75,16 +71,6 @@ namespace UnityEngine.Purchasing
         internal Product(ProductDefinition definition, bool available) { this.definition = definition; availableToPurchase = available; }
         public ProductDefinition definition { get; private set; }
         public bool availableToPurchase { get; private set; }
-        public string receipt { get; internal set; }
-        public string transactionID { get; internal set; }
-    }
-
-    public class ProductCollection
-    {
-        readonly List<Product> list;
-        internal ProductCollection(List<Product> list) { this.list = list; }
-        public Product[] all { get { return list.ToArray(); } }
-        public Product WithID(string id) { return list.Find(p => p.definition.id == id); }
     }
 
     public class PurchaseEventArgs

@@ -6,15 +6,13 @@ namespace UnityEngine.Purchasing
 {
     // Every answer reaches the listener on the next frame (EngineHost.OnFrame), as a real store
     // answers later. A purchase fails with PaymentDeclined, unless a test has set
-    // ApproveAllPurchases before starting it: then it gets a transaction id and receipt and goes
-    // to ProcessPurchase. ConfirmPendingPurchase only records the product in Confirmed.
+    // ApproveAllPurchases before starting it: then it goes to ProcessPurchase. ConfirmPendingPurchase only records the product in Confirmed.
     public static class StandInStore
     {
         public static bool ApproveAllPurchases; // only tests set this
         public static readonly List<Product> Confirmed = new List<Product>();
         static readonly List<Action> queue = new List<Action>();
         static bool hooked;
-        static int transactions;
 
         internal static void Initialize(IStoreListener listener, List<ProductDefinition> definitions)
         {
@@ -47,32 +45,22 @@ namespace UnityEngine.Purchasing
         sealed class Controller : IStoreController, IExtensionProvider
         {
             readonly IStoreListener listener;
-            readonly ProductCollection all;
+            readonly List<Product> all;
 
-            public Controller(IStoreListener listener, List<Product> list) { this.listener = listener; all = new ProductCollection(list); }
-
-            public ProductCollection products { get { return all; } }
+            public Controller(IStoreListener listener, List<Product> list) { this.listener = listener; all = list; }
 
             public void InitiatePurchase(string productId)
             {
-                InitiatePurchase(all.WithID(productId) ?? new Product(new ProductDefinition(productId, ProductType.Consumable), false));
-            }
-
-            public void InitiatePurchase(Product product)
-            {
+                Product product = all.Find(p => p.definition.id == productId) ?? new Product(new ProductDefinition(productId, ProductType.Consumable), false);
                 bool approve = ApproveAllPurchases;
                 Later(() =>
                 {
-                    if (product == null || !product.availableToPurchase)
+                    if (!product.availableToPurchase)
                         listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
                     else if (!approve)
                         listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                     else
-                    {
-                        product.transactionID = "standin-" + (++transactions);
-                        product.receipt = "{\"Store\":\"StandInStore\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"\"}";
                         listener.ProcessPurchase(new PurchaseEventArgs(product));
-                    }
                 });
             }
 
