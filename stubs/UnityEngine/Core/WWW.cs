@@ -15,6 +15,7 @@ namespace UnityEngine
 
         public WWW(string url)
         {
+            Debug.Log("WWW GET " + url);
             m_Task = Task.Run(() => Fetch(url));
         }
 
