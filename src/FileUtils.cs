@@ -38,7 +38,7 @@ public class FileUtils
     }
 
     /// <summary>
-    /// An existing absolute path comes back as given; "" when the path is found nowhere.
+    /// An existing absolute path comes back as given; "" when the file is found nowhere.
     /// </summary>
     public string getFullPath(string path)
     {
@@ -48,17 +48,17 @@ public class FileUtils
         }
         if (Path.IsPathRooted(path))
         {
-            return Exists(path) ? path : "";
+            return File.Exists(path) ? path : "";
         }
         string full = Path.Combine(getWritablePath(), path);
-        if (Exists(full))
+        if (File.Exists(full))
         {
             return full;
         }
         for (int i = 0; i < searchPaths.Count; i++)
         {
             full = Path.Combine(searchPaths[i], path);
-            if (Exists(full))
+            if (File.Exists(full))
             {
                 return full;
             }
@@ -66,14 +66,9 @@ public class FileUtils
         return "";
     }
 
-    static bool Exists(string path)
-    {
-        return File.Exists(path) || Directory.Exists(path);
-    }
-
     public bool isFileExist(string path)
     {
-        return File.Exists(getFullPath(path));
+        return getFullPath(path) != "";
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ namespace UI
         }
 
         /// <summary>
-        /// Left pending, so the store asks again until ConfirmPendingPurchase is called.
+        /// Left pending until the script calls ConfirmPendingPurchase.
         /// </summary>
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
         {

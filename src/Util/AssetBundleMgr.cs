@@ -102,7 +102,7 @@ namespace Util
             e.uses--;
             if (e.uses <= 0)
             {
-                Unload(path, false);
+                Remove(path, false);
             }
         }
 
@@ -112,20 +112,15 @@ namespace Util
         /// </summary>
         public void Remove(string path, bool unloadAllLoadedObjects)
         {
-            if (string.IsNullOrEmpty(path) || !bundles.ContainsKey(path))
+            Entry e;
+            if (string.IsNullOrEmpty(path) || !bundles.TryGetValue(path, out e))
             {
                 return;
             }
-            Unload(path, unloadAllLoadedObjects);
-        }
-
-        private void Unload(string path, bool all)
-        {
-            Entry e = bundles[path];
             bundles.Remove(path);
             if (e.bundle)
             {
-                e.bundle.Unload(all);
+                e.bundle.Unload(unloadAllLoadedObjects);
             }
         }
 
@@ -173,7 +168,7 @@ namespace Util
             }
             for (int i = 0; i < unused.Count; i++)
             {
-                Unload(unused[i], false);
+                Remove(unused[i], false);
             }
         }
     }

@@ -101,7 +101,6 @@ namespace Util
                 catch (Exception e)
                 {
                     Debug.LogError(e);
-                    again = false;
                 }
                 if (t.dead)
                 {

@@ -5,12 +5,11 @@ namespace Util
 {
     /// <summary>
     /// Takes sprites from bundles got through AssetBundleMgr. It holds one use of each bundle it
-    /// has opened, and opens them again after AssetBundleMgr.Clear made a new manager.
+    /// has opened, and opens it again once it has been unloaded.
     /// </summary>
     public class SpriteManager
     {
         private static SpriteManager _ins;
-        private AssetBundleMgr owner;
         private Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
 
         public static SpriteManager Instance
@@ -36,16 +35,10 @@ namespace Util
                 return null;
             }
             ab_path = ab_path.ToLower();
-            AssetBundleMgr mgr = AssetBundleMgr.Instance;
-            if (owner != mgr)
-            {
-                owner = mgr;
-                bundles.Clear();
-            }
             AssetBundle ab;
             if (!bundles.TryGetValue(ab_path, out ab) || !ab)
             {
-                ab = mgr.Add(ab_path);
+                ab = AssetBundleMgr.Instance.Add(ab_path);
                 if (!ab)
                 {
                     return null;

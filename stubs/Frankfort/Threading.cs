@@ -50,7 +50,7 @@ namespace Frankfort.Threading.Internal
         }
 
         // Runs what is queued now; work queued while draining waits for the next drain.
-        public static void Drain()
+        static void Drain()
         {
             ThreadDispatchDelegate[] pending;
             lock (queue)

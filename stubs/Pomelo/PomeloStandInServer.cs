@@ -10,23 +10,19 @@ using P = Pomelo.DotNetClient.PomeloProtocol;
 
 namespace Pomelo.DotNetClient
 {
-    // Answers the handshake with {"code":200,"sys":{"heartbeat":HeartbeatSeconds}}, each heartbeat with
+    // Answers the handshake with {"code":200,"sys":{"heartbeat":10}}, each heartbeat with
     // a heartbeat, each request with {"route": route, "body": request body}, and pushes each notify's
-    // body back on its route. Port 0 takes any free port; Port tells which after Start.
+    // body back on its route. It listens on a free port; Port tells which after Start.
     public class PomeloStandInServer : IDisposable
     {
-        readonly int requestedPort;
         readonly List<TcpClient> clients = new List<TcpClient>();
         TcpListener listener;
 
-        public PomeloStandInServer(int port = 0) { requestedPort = port; }
-
         public int Port { get; private set; }
-        public int HeartbeatSeconds { get; set; } = 10;
 
         public void Start()
         {
-            listener = new TcpListener(IPAddress.Loopback, requestedPort);
+            listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             var l = listener;
@@ -75,7 +71,7 @@ namespace Pomelo.DotNetClient
                 {
                     byte[] reply = null;
                     if (type == P.Handshake)
-                        reply = P.Package(P.Handshake, Encoding.UTF8.GetBytes("{\"code\":200,\"sys\":{\"heartbeat\":" + HeartbeatSeconds + "}}"));
+                        reply = P.Package(P.Handshake, Encoding.UTF8.GetBytes("{\"code\":200,\"sys\":{\"heartbeat\":10}}"));
                     else if (type == P.Heartbeat)
                         reply = P.Package(P.Heartbeat);
                     else if (type == P.Data)

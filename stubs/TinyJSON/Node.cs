@@ -65,7 +65,6 @@ namespace TinyJSON
                 Node node;
                 return key != null && members.TryGetValue(key, out node) ? node : null;
             }
-            public override int Count { get { return members.Count; } }
         }
 
         public class ArrayNode : Node

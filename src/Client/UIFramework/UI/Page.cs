@@ -37,7 +37,7 @@ namespace Client.UIFramework.UI {
 
         public static Func<string, UnityEngine.Object> delegateSyncLoadUI;
 
-        // Pages by name (the page's type name), so each page has one view for the whole run.
+        // Pages by name (the page's type name); each keeps its view until ClearNodes forgets it.
         private static Dictionary<string, Page> allPages = new Dictionary<string, Page>();
 
         public string name;
@@ -186,10 +186,8 @@ namespace Client.UIFramework.UI {
                 rect.anchorMin = Vector2.zero;
                 rect.anchorMax = Vector2.one;
                 rect.sizeDelta = Vector2.zero;
-                rect.anchoredPosition = Vector2.zero;
                 Image img = bg.AddComponent<Image>();
                 img.color = new Color(0f, 0f, 0f, 0f);
-                img.raycastTarget = true;
             }
         }
 
