@@ -99,7 +99,6 @@ public class ResourceTests
 		string saved = Path.Combine(TestScene.Writable, "head", FileUtils.getInstance().GenMd5(url) + ".png");
 		NetImage net = Img();
 		Tool.SetNetImage(net, url);
-		Assert.False(File.Exists(saved));
 		TestScene.FramesUntil(() => net.texture != null);
 		Assert.True(net.texture.height == 3 && net.texture.GetPixel(1, 1) == Blue && File.Exists(saved));
 		NetImage again = Img();

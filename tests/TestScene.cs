@@ -82,16 +82,24 @@ public static class TestScene
 /// <summary>A local HTTP server on 127.0.0.1 that answers from a handler and records each request URL.</summary>
 public sealed class LocalHttp : IDisposable
 {
-	readonly HttpListener listener = new HttpListener();
+	HttpListener listener;
 	public readonly List<Uri> Requests = new List<Uri>();
 	public readonly string Url;
 
 	public LocalHttp(Func<HttpListenerRequest, (int, byte[])> handler)
 	{
-		int port = new System.Random().Next(20000, 60000);
-		Url = "http://127.0.0.1:" + port;
-		listener.Prefixes.Add(Url + "/");
-		listener.Start();
+		for (int attempt = 0; listener == null; attempt++)
+		{
+			// A port the system just handed out as free; another process may still take it first.
+			var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			listener = new HttpListener();
+			listener.Prefixes.Add(Url + "/");
+			try { listener.Start(); }
+			catch (HttpListenerException) when (attempt < 10) { listener = null; }
+		}
 		new Thread(() =>
 		{
 			while (listener.IsListening)
