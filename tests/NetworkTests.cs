@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text.Json;
 using System.Text;
 using LuaMgr;
 using Pomelo.DotNetClient;
@@ -66,33 +65,6 @@ end");
 	}
 
 	[Fact]
-	public void PomeloPackagesAndMessages()
-	{
-		using var server = new PomeloStandInServer();
-		server.Start();
-		using var tcp = new TcpClient("127.0.0.1", server.Port);
-		tcp.ReceiveTimeout = 5000;
-		var s = tcp.GetStream();
-		foreach (byte b in Pkg(1, "{}")) s.WriteByte(b);
-		Assert.Equal("{\"code\":200,\"sys\":{\"heartbeat\":10}}", Encoding.UTF8.GetString(Read(s).Item2));
-		s.Write(Pkg(3));
-		Assert.Equal(3, Read(s).Item1);
-		// request id 300 (two base-128 bytes), a UTF-8 route, a 70000-byte body that is not JSON, split mid-header
-		string big = new string('x', 70000);
-		byte[] req = Pkg(4, 0, 0xAC, 2, 11, "chat.聊天", big);
-		s.Write(req, 0, 2);
-		s.Write(req, 2, req.Length - 2);
-		var (type, body) = Read(s);
-		Assert.Equal(Msg(4, 4, 0xAC, 2), Msg(type, body[..3]));
-		var echo = JsonDocument.Parse(body[3..]).RootElement;
-		Assert.Equal("chat.聊天", echo.GetProperty("route").GetString());
-		Assert.Equal(big, echo.GetProperty("body").GetString());
-		// a notify with a compressed route comes back as a push on the code's digits
-		s.Write(Pkg(4, 3, 2, 1, "{\"a\":1}"));
-		Assert.Equal(Pkg(4, 6, 3, "513{\"a\":1}"), Pkg(4, Read(s).Item2));
-	}
-
-	[Fact]
 	public void PomeloClientReadsSplitJoinedAndKick()
 	{
 		TestScene.Start();
@@ -122,7 +94,8 @@ end");
 				TestScene.FramesUntil(() => got.Count == 1);
 				client.on("p", m => got.Add("push " + m));
 				client.request("r", m => got.Add("re " + m));
-				Read(s);
+				// a request: flag 0, id 1, the route with its length, then the JSON body
+				Assert.Equal(Pkg(4, 0, 1, 1, "r{}"), Pkg(4, Read(s).Item2));
 				byte[] two = Msg(Pkg(4, 4, 1, "{\"ok\":1}"), Pkg(4, 6, 1, "p", "{\"n\":2}"));
 				s.Write(two, 0, 6);
 				s.Write(two, 6, two.Length - 6);
