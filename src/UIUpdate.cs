@@ -136,6 +136,10 @@ public class UIUpdate : Page
             {
                 return true;
             }
+            if (cur > min)
+            {
+                return false;
+            }
         }
         return false;
     }

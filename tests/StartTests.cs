@@ -141,6 +141,17 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
+	public void WithoutUpdateCheckMainScriptPageStandsOverLoadingPage()
+	{
+		TestScene.WriteAsset("ui/t1/game.prefab", "{\"game.prefab\": {\"name\": \"game\", \"components\": [{\"type\": \"RectTransform\"}]}}");
+		Launch(Setting("http://127.0.0.1:1"), "Client.UIFramework.UI.Page.ShowPage('game', Client.UIFramework.UI.LuaPage('ui/t1/game', {}, UIType.Normal, UIMode.HideOther, UICollider.None), nil)", 1);
+		Assert.Null(Find("ui_loadgame(Clone)"));
+		Transform game = Find("game(Clone)").transform;
+		Assert.Equal("NormalRoot", game.parent.name);
+		Assert.Equal(game.parent.childCount - 1, game.GetSiblingIndex());
+	}
+
+	[Fact]
 	public void SameOrMinorVersionFailedCheckOrNoUpdateGoStraightToGame()
 	{
 		foreach (var (update, answer) in new[] { (true, "{\"version\":\"1.0.0\"}"), (true, "{\"version\":\"1.0.5\"}"), (true, null), (true, "{\"version\":\"x.y\"}"), (false, "{\"version\":\"2.0.0\"}") })
@@ -154,11 +165,16 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void UpdatePromptBelowMinimumOffersOnlyUpdateOrQuit()
+	public void UpdatePromptBelowMinimumOffersOnlyUpdateOrQuitAboveItLater()
 	{
 		TestScene.WriteSetting(Setting("http://127.0.0.1:1"));
 		TestScene.Start(null, 1);
-		var info = new UpdateInfo { updateText = "Must", curVersion = "1.0.0", minVersion = "2.0.0" };
+		var info = new UpdateInfo { updateText = "May", curVersion = "2.0.0", minVersion = "1.5.0" };
+		Page.ShowPage(typeof(UIUpdate).ToString(), new UIUpdate(), info);
+		Assert.NotNull(Find("laterBtn"));
+		Assert.Null(Find("cancelBtn"));
+		info.curVersion = "1.0.0";
+		info.minVersion = "2.0.0";
 		Page.ShowPage(typeof(UIUpdate).ToString(), new UIUpdate(), info);
 		Assert.Null(Find("laterBtn"));
 		Click(Find("cancelBtn"));

@@ -28,8 +28,20 @@ namespace UI
             public string updateText;
         }
 
-        public override void Awake(GameObject go)
+        private bool started;
+
+        /// <summary>
+        /// The check (or the game) starts once the page is shown, so that what the game shows
+        /// stands over the loading page.
+        /// </summary>
+        public override void Active()
         {
+            base.Active();
+            if (started)
+            {
+                return;
+            }
+            started = true;
             if (Setting.setting.update)
             {
                 Tool.HttpRes(Setting.setting.api + "/version", OnVersion);
