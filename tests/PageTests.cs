@@ -166,14 +166,17 @@ public class PageTests
 	}
 
 	[Fact]
-	public void LoadingShowsMessageAfterDelayAndHidesAfterATenth()
+	public void LoadingShowsMessageAfterDelayAndHidesAfterATenthGivingBackThePagesItHid()
 	{
-		Transform ui = Scene();
+		Transform ui = Scene("n");
+		T7Page game = new T7Page(UIType.Normal, UIMode.HideOther, "n");
+		Page.ShowPage("n", game, null);
+		Assert.Null(GameObject.Find("ui_loadgame(Clone)"));
 		UILoading l = new UILoading();
 		Page.ShowPage("UI.UILoading", l, "wait");
 		GameObject msg = l.Get<GameObject>("msg");
 		TestScene.Frames(13);
-		Assert.True(l.isActive() && !msg.activeSelf);
+		Assert.True(l.isActive() && !msg.activeSelf && !game.isActive());
 		TestScene.Frames(3);
 		Assert.True(msg.activeSelf);
 		Assert.Equal("wait", l.Get<Text>("labMsg").text);
@@ -182,6 +185,10 @@ public class PageTests
 		Assert.True(l.isActive() && msg.activeSelf);
 		TestScene.Frames(2);
 		Assert.False(l.isActive() || msg.activeSelf);
+		Assert.True(game.isActive());
+		Assert.Null(GameObject.Find("ui_loadgame(Clone)"));
+		Page.ClosePage(game);
+		Assert.NotNull(GameObject.Find("ui_loadgame(Clone)"));
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ public enum UIType {
 }
 
 /// <summary>
-/// HideOther hides every other shown page when this one shows.
+/// HideOther hides every other shown page when this one shows, and shows them again when it hides.
 /// </summary>
 public enum UIMode {
     DoNothing,
@@ -52,6 +52,8 @@ namespace Client.UIFramework.UI {
         private UIMode mode;
         private UICollider collider;
         private List<Coroutine> coroutines = new List<Coroutine>();
+        // The pages that this page's HideOther shows hid; they show again when it hides.
+        private List<Page> hiddenPages = new List<Page>();
 
         // ====================================================================
 
@@ -81,6 +83,19 @@ namespace Client.UIFramework.UI {
         virtual public void Hide() {
             isActived = false;
             gameObject.SetActive(false);
+            // Hidden under another page's HideOther, it keeps its own hidden pages until it comes back.
+            foreach (Page other in allPages.Values) {
+                if (other.hiddenPages.Contains(this)) {
+                    return;
+                }
+            }
+            List<Page> hidden = new List<Page>(hiddenPages);
+            hiddenPages.Clear();
+            foreach (Page page in hidden) {
+                if (page.gameObject != null && !page.isActive()) {
+                    page.Active();
+                }
+            }
         }
 
         virtual public bool OnClick(Button btn, string name) {
@@ -153,6 +168,10 @@ namespace Client.UIFramework.UI {
                 }
                 Awake(go);
             }
+            // Shown again, it is no longer one that another page's HideOther hid.
+            foreach (Page other in allPages.Values) {
+                other.hiddenPages.Remove(this);
+            }
             // Refresh sees the new data before Active shows the view.
             data = pageData;
             Refresh();
@@ -194,6 +213,7 @@ namespace Client.UIFramework.UI {
         private static void HideOther(Page keep) {
             foreach (Page page in new List<Page>(allPages.Values)) {
                 if (page != keep && page.isActive()) {
+                    keep.hiddenPages.Add(page);
                     page.Hide();
                 }
             }
