@@ -154,11 +154,10 @@ public class ChatTests
 			e.text = i;
 			Assert.Equal(o, e.text);
 		}
-		e.lineSpacing = 2;
 		e.text = "ab[a]cd";
 		TestScene.Frames(1);
 		var v = e.meshVertices;
 		Assert.Equal(20, v.Count);
-		Assert.Equal((14f, -14f, 22f, -7f), (v[9].position.x, v[12].position.x, v[12].position.y, v[16].position.x));
+		Assert.Equal((14f, -14f, 33.2f, -7f), (v[9].position.x, v[12].position.x, System.MathF.Round(v[12].position.y, 3), v[16].position.x));
 	}
 }

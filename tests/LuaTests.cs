@@ -46,7 +46,7 @@ public class LuaTests
 	{
 		TestScene.WriteAsset("lua/t6/m.lua", "return {n = 7}");
 		LuaState s = Run(@"local m = require 't6.m'
-go = UnityEngine.GameObject('g')
+go = UnityEngine.GameObject('g', UnityEngine.RectTransform)
 local b = go:AddComponent(UnityEngine.UI.Button)
 b.onClick:AddListener(function() hits = (hits or 0) + 1 end)
 b.onClick:Invoke()
@@ -58,6 +58,7 @@ a = {b = {}} function a.b.f(x) return x * 2 end");
 		Assert.Equal("2 ui/dialog/ui_dialog a7t true page " + TestScene.Assets, s["res"]);
 		Assert.Equal(1.0, s["hits"]);
 		Assert.Equal(7f, ((GameObject)s["go"]).transform.localPosition.y);
+		Assert.NotNull(((GameObject)s["go"]).GetComponent<RectTransform>());
 		Assert.Equal(6.0, LuaManager.getInstance().GetCache("a.b.f").call(3));
 		Assert.Null(LuaManager.getInstance().GetCache("a.b.g"));
 		LuaManager.Destroy();

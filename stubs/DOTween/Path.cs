@@ -38,8 +38,8 @@ namespace DG.Tweening
 
         internal override void Begin()
         {
-            List<Vector3> c = new List<Vector3> { target.position };
-            c.AddRange(waypoints);
+            List<Vector3> c = new List<Vector3>(waypoints);
+            if (c.Count == 0 || c[0] != target.position) c.Insert(0, target.position);
             pts.Add(c[0]);
             for (int i = 0; i + 1 < c.Count; i++)
             {

@@ -1,4 +1,4 @@
-// Stand-in for the game's Pomelo server (not part of this repository): an in-process echo server on 127.0.0.1.
+// Stand-in for the game's Pomelo server (not part of this repository): an in-process echo server, on 127.0.0.1 unless given another address.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -12,7 +12,8 @@ namespace Pomelo.DotNetClient
 {
     // Answers the handshake with {"code":200,"sys":{"heartbeat":10}}, each heartbeat with
     // a heartbeat, each request with {"route": route, "body": request body}, and pushes each notify's
-    // body back on its route. It listens on a free port; Port tells which after Start.
+    // body back on its route. It listens on the address and port given (127.0.0.1 and a free port
+    // by default); Port tells which after Start.
     public class PomeloStandInServer : IDisposable
     {
         readonly List<TcpClient> clients = new List<TcpClient>();
@@ -20,9 +21,9 @@ namespace Pomelo.DotNetClient
 
         public int Port { get; private set; }
 
-        public void Start()
+        public void Start(int port = 0, IPAddress address = null)
         {
-            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener = new TcpListener(address ?? IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             var l = listener;

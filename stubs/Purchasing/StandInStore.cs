@@ -9,7 +9,7 @@ namespace UnityEngine.Purchasing
     // ApproveAllPurchases before starting it: then it goes to ProcessPurchase. ConfirmPendingPurchase only records the product in Confirmed.
     public static class StandInStore
     {
-        public static bool ApproveAllPurchases; // only tests set this
+        internal static bool ApproveAllPurchases; // only tests set this (internal: visible to the tests' assembly alone)
         public static readonly List<Product> Confirmed = new List<Product>();
         static readonly List<Action> queue = new List<Action>();
         static bool hooked;

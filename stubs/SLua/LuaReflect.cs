@@ -229,6 +229,14 @@ namespace SLua
             return ps;
         }
 
+        // Whether the single value at p is the params array itself; a value that fits the
+        // element type better goes in as a one-item array.
+        static bool whole(Lua k, int p, Type array)
+        {
+            int s = LuaObject.score(k, p, array);
+            return s > 0 && s >= LuaObject.score(k, p, array.GetElementType());
+        }
+
         // How well arguments first..first+argc-1 fit m; 0 when they do not.
         static int fit(Lua k, MethodBase m, int first, int argc)
         {
@@ -240,7 +248,7 @@ namespace SLua
             {
                 if (pa && i == n - 1)
                 {
-                    if (argc == n && (s = LuaObject.score(k, first + i, ps[i].ParameterType)) > 0) return total + s;
+                    if (argc == n && whole(k, first + i, ps[i].ParameterType)) return total + LuaObject.score(k, first + i, ps[i].ParameterType);
                     for (int j = i; j < argc; j++)
                     {
                         if ((s = LuaObject.score(k, first + j, ps[i].ParameterType.GetElementType())) == 0) return 0;
@@ -277,7 +285,7 @@ namespace SLua
             {
                 Type pt = ps[i].ParameterType;
                 if (pt.IsByRef) pt = pt.GetElementType();
-                if (pa && i == ps.Length - 1 && !(argc == ps.Length && LuaObject.score(k, first + i, pt) > 0))
+                if (pa && i == ps.Length - 1 && !(argc == ps.Length && whole(k, first + i, pt)))
                 {
                     Array a = Array.CreateInstance(pt.GetElementType(), Math.Max(0, argc - i));
                     for (int j = 0; j < a.Length; j++) a.SetValue(LuaObject.checkVar(l, first + i + j, pt.GetElementType()), j);

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI API (engine not available here): Text and the text generator behind it.
 // There are no font files here: a glyph is fontSize/2 wide (fontSize for wide scripts such as CJK),
-// fontSize tall, and lines advance by fontSize * lineSpacing.
+// fontSize tall, and lines advance by LineHeight * fontSize * lineSpacing: as in a font, a line is
+// taller than its glyphs, so lines stand apart at spacing 1.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +34,7 @@ namespace UnityEngine
     {
         static readonly Regex s_Tag = new Regex(@"\G</?(b|i|size|color|material|quad)\b[^>]*>");
         readonly List<UIVertex> m_Verts = new List<UIVertex>();
+        const float LineHeight = 1.2f;
 
         public IList<UIVertex> verts { get { return m_Verts; } }
 
@@ -55,7 +57,7 @@ namespace UnityEngine
         }
 
         static float Advance(char c, int size) { return c < 0x1100 ? size * 0.5f : size; }
-        static float Height(int lines, TextGenerationSettings s) { return ((lines - 1) * s.lineSpacing + 1) * s.fontSize; }
+        static float Height(int lines, TextGenerationSettings s) { return ((lines - 1) * s.lineSpacing * LineHeight + 1) * s.fontSize; }
         static float Widest(List<float> lines) { float w = 0; foreach (var l in lines) w = Math.Max(w, l); return w; }
 
         // Places each character (and the end quad at index str.Length) on a line; returns line widths.
@@ -91,7 +93,7 @@ namespace UnityEngine
             var xs = new float[n]; var ws = new float[n]; var ln = new int[n];
             var lines = Break(s, st, xs, ws, ln);
             Vector2 ext = st.generationExtents, ap = UI.Text.GetTextAnchorPivot(st.textAnchor);
-            float lineH = size * st.lineSpacing, blockH = Height(lines.Count, st);
+            float lineH = size * LineHeight * st.lineSpacing, blockH = Height(lines.Count, st);
             float xMin = -st.pivot.x * ext.x, yMin = -st.pivot.y * ext.y;
             float top = yMin + ap.y * (ext.y - blockH) + blockH;
             Color32 col = st.color;
