@@ -41,6 +41,9 @@ public class FrameAnimationUgui : MonoBehaviour
         SpR = GetComponent<Image>();
         SpR.sprite = ALLSP[0];
         SpR.SetNativeSize();
+        // The object's own x and y tilt, kept through every frame rotation.
+        Rx = transform.rotation.eulerAngles.x;
+        Ry = transform.rotation.eulerAngles.y;
 
         if (ALLBool.Count == ALLSP.Count) {
             if (ALLBool[0] == 0) { transform.rotation = Quaternion.Euler (Rx, Ry, 90); }
@@ -48,9 +51,6 @@ public class FrameAnimationUgui : MonoBehaviour
         }
 
         m_frame_count = ALLSP.Count;
-        // Rx and Ry are set only after the first rotation, so that rotation uses 0 for both.
-        Rx = transform.rotation.x;
-        Ry = transform.rotation.y;
 
     }
     public void Play()
@@ -127,8 +127,8 @@ public class FrameAnimationUgui : MonoBehaviour
                 Rt = new Rect(x, height - y - h, w, h);
                 y = (int)jd["frames"][i]["frame"]["y"];
             }
-            // Integer division: X / width is 0 while 0 <= X < width, so the pivot stays at 0.5.
-            Vector2 pivot =new Vector2 (0.5f+X/width, 0.5f+Y/height);
+            // The source offset moves the pivot by its share of the atlas size.
+            Vector2 pivot =new Vector2 (0.5f+(float)X/width, 0.5f+(float)Y/height);
             Sprite sp = Sprite.Create(atlasTexture, Rt, pivot, 100);
             ALLSP.Add(sp);
         }

@@ -12,8 +12,8 @@ public class LocalizationText : UnityEngine.UI.Text
     {
         get
         {
-            // Looked up once on first read and then cached. An empty LanguageBundle uses the
-            // default table, otherwise the named one.
+            // Looked up on the first read after the text is set and then cached. An empty
+            // LanguageBundle uses the default table, otherwise the named one.
             if (_textValue == null)
             {
                 _textValue = base.text;
@@ -37,6 +37,7 @@ public class LocalizationText : UnityEngine.UI.Text
         set
         {
             base.text = value;
+            _textValue = null;
         }
     }
 }

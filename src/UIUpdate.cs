@@ -128,7 +128,7 @@ public class UIUpdate : Page
         {
             throw new Exception("version format error!");
         }
-        for (int i = 0; i < curVersionArray.Length - 1; i++)
+        for (int i = 0; i < curVersionArray.Length; i++)
         {
             int cur = int.Parse(curVersionArray[i]);
             int min = int.Parse(minVersionArray[i]);

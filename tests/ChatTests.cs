@@ -30,13 +30,13 @@ public class ChatTests
 	{
 		public readonly List<object> Bodies = new List<object>();
 		public Heard() : base("t9") { }
-		public override IList<string> ListNotificationInterests() => new List<string> { "YayaPlay" };
+		public override IList<string> ListNotificationInterests() => new List<string> { "YayaPlay", "PlaySound" };
 		public override void HandleNotification(INotification n) => Bodies.Add(n.Body);
 	}
 
 	static (Heard, System.Func<string, ChatNode>) Chat()
 	{
-		TestScene.WriteAsset("table/chat_msg.json", """[{"id":"5","msg":"table words"}]""");
+		TestScene.WriteAsset("table/chat_msg.json", """[{"id":"5","msg":"table words","audio1":"m5","audio_l1":"l5"}]""");
 		TestScene.WriteAsset("table/emoji.json", """[{"id":"1","path":"emoji/e1"}]""");
 		TestScene.WriteAsset("emoji/e1.prefab", """{"e1.prefab":""" + T9.Anim(true) + "}");
 		TestScene.WriteAsset("ui/chatnode.prefab", """{"chatnode.prefab":{"components":[{"type":"UI.ChatNode","voice":"@voice","lab_msg":"@lab","emojiNode":"@emoji","maxTextWidth":100}],"children":[{"name":"voice"},{"name":"lab","components":[{"type":"Text"},{"type":"ContentSizeFitter"}]},{"name":"emoji"}]}}""");
@@ -91,10 +91,11 @@ public class ChatTests
 	[Fact]
 	public void ChatNodeTableTextEmojiTimersAndClear()
 	{
-		var (_, show) = Chat();
+		var (heard, show) = Chat();
 		ChatNode node = show("""{"id":"1","data":"5","chatType":3}""");
 		Text lab = node.transform.Find("lab").GetComponent<Text>();
 		Assert.Equal("table words", lab.text);
+		Assert.Equal(new object[] { "m5" }, heard.Bodies);
 		Assert.Equal((100f, ContentSizeFitter.FitMode.Unconstrained), (lab.rectTransform.sizeDelta.x, lab.GetComponent<ContentSizeFitter>().horizontalFit));
 		show("""{"id":"2","data":"1","chatType":1}""");
 		Transform emoji = node.transform.Find("emoji");
@@ -134,7 +135,12 @@ public class ChatTests
 		EmojiText e = Emoji("et", "[200,100]");
 		Assert.Same(EmojiData.Instance.mMaterial, e.material);
 		Assert.Equal("UI/EmojiFont", e.material.shader.name);
-		e.text = "x\U0001F600y";
+		// The table is read afresh under a locale whose decimal mark is a comma.
+		typeof(EmojiText).GetField("EmojiIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try { e.text = "x\U0001F600y"; }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 		Assert.Equal("x[a]y", e.text);
 		TestScene.Frames(1);
 		var v = e.meshVertices;

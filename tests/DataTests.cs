@@ -40,7 +40,7 @@ public class DataTests
 			Assert.Equal(1, Setting.setting.channelId);
 			Set(typeof(Data.TableReader), "_ins", null);
 			TestScene.WriteAsset("table/localization_main.json", @"[{""id"":""hi"",""CN"":""你好{0}"",""EN"":""Hi\\nthere {0}"",""IND"":""Halo {0}""}]");
-			TestScene.WriteAsset("table/t8_loc.json", @"[{""id"":""n"",""EN"":""{0}-{1}""},{""id"":5,""CN"":""五""}]");
+			TestScene.WriteAsset("table/t8_loc.json", @"[{""id"":""n"",""EN"":""{0}-{1}""},{""id"":5,""CN"":""五""},{""id"":6,""CN"":""六""}]");
 			Assert.Equal("EN", Lang(SystemLanguage.English, "{\"lang\":\"\"}"));
 			var lt = new GameObject("lt", typeof(RectTransform)).AddComponent<LocalizationText>();
 			lt.transform.SetParent(ui.Find("Root/NormalRoot"), false);
@@ -59,6 +59,8 @@ public class DataTests
 			tab.LanguageBundle = "t8_loc";
 			tab.text = "5";
 			Assert.Equal("五", tab.text);
+			tab.text = "6";
+			Assert.Equal("六", tab.text);
 		}
 		finally { Restore(shipped); }
 	}

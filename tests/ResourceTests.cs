@@ -175,5 +175,9 @@ public class ResourceTests
 		Assert.Equal((2, 1, 8, 4), (half.width, half.height, wide.width, wide.height));
 		Assert.True(half.GetPixel(1, 0) == Red && wide.GetPixel(7, 3) == Red);
 		Assert.False(File.Exists(Path.Combine(TestScene.Writable, "t8/never.png")));
+		var quad = new Texture2D(2, 2);
+		quad.SetPixels(new[] { Blue, Blue, Blue, Red });
+		foreach (var mode in new[] { Tool.ImageFilterMode.Nearest, Tool.ImageFilterMode.Biliner })
+			Assert.Equal(Red, Tool.ResizeTexture(quad, mode, 2).GetPixel(3, 3));
 	}
 }

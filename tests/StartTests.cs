@@ -180,6 +180,9 @@ public class StartTests : IDisposable
 		Click(Find("cancelBtn"));
 		Assert.True(Application.quitRequested);
 		Assert.Null(Find("updateText"));
+		info.minVersion = "1.0.1";
+		Page.ShowPage(typeof(UIUpdate).ToString(), new UIUpdate(), info);
+		Assert.Null(Find("laterBtn"));
 		info.minVersion = "1.0";
 		Assert.Throws<Exception>(() => Page.ShowPage(typeof(UIUpdate).ToString(), new UIUpdate(), info));
 	}
@@ -195,6 +198,9 @@ public class StartTests : IDisposable
 		Assert.True(V("1.2") == V("1.2") && V("1.2") >= V("1.2") && V("1.2") <= V("1.2"));
 		Assert.True(V("2.0") >= V("1.9") && V("1.9") <= V("2.0") && !(V("1.9") >= V("2.0")));
 		Assert.Throws<FormatException>(() => V("1.a") < V("1.b"));
+		VersionNumber none = null;
+		Assert.True(none == null && !(none != null) && V("1.2") != none && none != V("1.2") && !(V("1.2") == none));
+		Assert.Single(new HashSet<VersionNumber> { V("1.2"), V("1.2") });
 		Assert.True(VersionNumber.IsInBigVersion(V("1.2.5"), V("1.2.9")));
 		Assert.False(VersionNumber.IsInBigVersion(V("1.3.0"), V("1.2.0")));
 		Assert.False(VersionNumber.IsInBigVersion(V("1.02"), V("1.2")));

@@ -58,7 +58,7 @@ namespace UI
                     ShowVoice(msg);
                     break;
                 case ChatType.TextVoice:
-                    ShowTextVoice(msg);
+                    ShowTextVoice(msg, sex);
                     break;
                 // Interaction messages show nothing in the bubble.
                 case ChatType.Interaction:
@@ -168,7 +168,7 @@ namespace UI
             AppFacade.getInstance().Notice("YayaPlay", path);
 
             StopNodeCoroutines();
-            this.coroutine = Root.Instance.StartCoroutine(Wait(2f, () =>
+            this.coroutine = Root.Instance.StartCoroutine(Wait(time, () =>
             {
                 voice.SetActive(false);
             }));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -309,12 +310,12 @@ namespace UI
                         }
 
                         // Columns are: 0 hex code points, 1 key, and 3 to 5 atlas x, y and cell
-                        // size, parsed with the current culture. A repeated key makes Add throw.
+                        // size, parsed with the invariant culture. A repeated key makes Add throw.
                         string[] words = line.Split('\t');
                         EmojiInfo ec;
-                        ec.x = Single.Parse(words[3]);
-                        ec.y = Single.Parse(words[4]);
-                        ec.size = Single.Parse(words[5]);
+                        ec.x = Single.Parse(words[3], CultureInfo.InvariantCulture);
+                        ec.y = Single.Parse(words[4], CultureInfo.InvariantCulture);
+                        ec.size = Single.Parse(words[5], CultureInfo.InvariantCulture);
                         ec.len = 0;
                         EmojiKey.Add(GetConvertedString(words[0]), words[1]);
                         EmojiIndex.Add(words[1], ec);
@@ -420,7 +421,7 @@ namespace UI
                         if (typeof(char) == nc.GetType())
                         {
                             i++;
-                            emjioKey.Replace(c.ToString(), string.Empty);
+                            emjioKey.Remove(emjioKey.Length - 1, 1);
                             break;
                         }
                         emjioKey.Append(nc.ToString());

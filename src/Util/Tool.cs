@@ -390,8 +390,8 @@ namespace Util
 				aCenter.y = (ty / aHeight) * aSourceSize.y;
 				if ((int)pFilterMode == (int)ImageFilterMode.Nearest)
 				{
-					aCenter.x = Mathf.Round(aCenter.x);
-					aCenter.y = Mathf.Round(aCenter.y);
+					aCenter.x = Mathf.Min(Mathf.Round(aCenter.x), aSourceSize.x - 1);
+					aCenter.y = Mathf.Min(Mathf.Round(aCenter.y), aSourceSize.y - 1);
 					int aTarget = (int)((aCenter.y) * aSourceSize.x + (aCenter.x));
 					aColor[i] = aSourceColor[aTarget];
 				}
@@ -400,9 +400,9 @@ namespace Util
 					float xValue = aCenter.x - Mathf.Floor(aCenter.x);
 					float yValue = aCenter.y - Mathf.Floor(aCenter.y);
 					int aTarget = (int)(Mathf.Floor(aCenter.y) * aSourceSize.x + Mathf.Floor(aCenter.x));
-					int bTarget = (int)(Mathf.Floor(aCenter.y) * aSourceSize.x + Mathf.Ceil(aCenter.x));
-					int cTarget = (int)(Mathf.Ceil(aCenter.y) * aSourceSize.x + Mathf.Floor(aCenter.x));
-					int dTarget = (int)(Mathf.Ceil(aCenter.y) * aSourceSize.x + Mathf.Ceil(aCenter.x));
+					int bTarget = (int)(Mathf.Floor(aCenter.y) * aSourceSize.x + Mathf.Min(Mathf.Ceil(aCenter.x), aSourceSize.x - 1));
+					int cTarget = (int)(Mathf.Min(Mathf.Ceil(aCenter.y), aSourceSize.y - 1) * aSourceSize.x + Mathf.Floor(aCenter.x));
+					int dTarget = (int)(Mathf.Min(Mathf.Ceil(aCenter.y), aSourceSize.y - 1) * aSourceSize.x + Mathf.Min(Mathf.Ceil(aCenter.x), aSourceSize.x - 1));
 					aColor[i] = Color.Lerp(
 						Color.Lerp(aSourceColor[aTarget], aSourceColor[bTarget], xValue),
 						Color.Lerp(aSourceColor[cTarget], aSourceColor[dTarget], xValue), yValue);

@@ -20,15 +20,11 @@ namespace VersionCtrl
 		/// </summary>
 		public static bool operator==(VersionNumber v1, VersionNumber v2)
 		{
-			return v1.Equals(v2);
+			return Equals(v1, v2);
 		}
 		public static bool operator!=(VersionNumber v1, VersionNumber v2)
 		{
-			if (v2 == null)
-			{
-				return false;
-			}
-			return v1.version!=v2.version;
+			return !(v1 == v2);
 		}
 
 		//大于
@@ -129,7 +125,7 @@ namespace VersionCtrl
 		}
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return version.GetHashCode();
 		}
 		public override string ToString()
 		{
