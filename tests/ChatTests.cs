@@ -36,7 +36,7 @@ public class ChatTests
 
 	static (Heard, System.Func<string, ChatNode>) Chat()
 	{
-		TestScene.WriteAsset("table/chat_msg.json", """[{"id":"5","msg":"table words","audio1":"m5","audio_l1":"l5"}]""");
+		TestScene.WriteAsset("table/chat_msg.json", """[{"id":"5","msg":"table words","audio1":"m5"}]""");
 		TestScene.WriteAsset("table/emoji.json", """[{"id":"1","path":"emoji/e1"}]""");
 		TestScene.WriteAsset("emoji/e1.prefab", """{"e1.prefab":""" + T9.Anim(true) + "}");
 		TestScene.WriteAsset("ui/chatnode.prefab", """{"chatnode.prefab":{"components":[{"type":"UI.ChatNode","voice":"@voice","lab_msg":"@lab","emojiNode":"@emoji","maxTextWidth":100}],"children":[{"name":"voice"},{"name":"lab","components":[{"type":"Text"},{"type":"ContentSizeFitter"}]},{"name":"emoji"}]}}""");
