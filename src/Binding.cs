@@ -179,8 +179,7 @@ public class Binding : MonoBehaviour
             return;
         }
 
-        var x = new LuaBindDelegate(target);
-        InitBinding(x);
+        InitBinding(new LuaBindDelegate(target));
     }
 
     /// <summary>
@@ -230,18 +229,18 @@ public class Binding : MonoBehaviour
 
                 if (mVariable.type == "UnityEngine.UI.Toggle" || mVariable.type == "Toggle")
                 {
-                    var btn = mVariable.val as Toggle;
+                    var toggle = mVariable.val as Toggle;
 
-                    btn.onValueChanged.AddListener((ret) =>
+                    toggle.onValueChanged.AddListener((ret) =>
                     {
-                        target.OnValueChange(btn, keyRef, ret);
+                        target.OnValueChange(toggle, keyRef, ret);
                     });
                 }
 
                 if (mVariable.type == "EventTips")
                 {
-                    var btn = mVariable.val as EventTips;
-                    btn.onPress = (bool ret)=>{
+                    var tips = mVariable.val as EventTips;
+                    tips.onPress = (bool ret)=>{
                         target.OnPress(keyRef, ret);
                     };
                 }
