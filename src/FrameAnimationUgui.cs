@@ -15,7 +15,7 @@ public class FrameAnimationUgui : MonoBehaviour
     public int m_fps = 5;               //动画播放速度
     public bool m_loop = true;          //是否循环
     public Texture2D atlasTexture;
-    string Allline="";     //所以字符数据
+    string sheetText="";     //所以字符数据
 
     [SerializeField]
     private List<Sprite> ALLSP = new List<Sprite>();
@@ -24,30 +24,30 @@ public class FrameAnimationUgui : MonoBehaviour
     /// One entry per parsed frame, 0 if rotated and 1 if not. Rotation is applied only while this
     /// has as many entries as ALLSP.
     /// </summary>
-    private List<int> ALLBool= new List<int>();
+    private List<int> uprightFlags= new List<int>();
 
     private float m_delta;                //每帧时间
     protected int m_frame;                  //当前初始值第几帧开始
     private int m_frame_count;
-    private Image SpR;
-    private float Rx;
-    private float Ry;
-    Rect Rt;
+    private Image image;
+    private float tiltX;
+    private float tiltY;
+    Rect frameRect;
 
     void Start()
     {
         // Must run before ALLSP[0] is read. Parsed sprites are appended after any serialized ones.
         Reader(spriteSheetAsset);
-        SpR = GetComponent<Image>();
-        SpR.sprite = ALLSP[0];
-        SpR.SetNativeSize();
+        image = GetComponent<Image>();
+        image.sprite = ALLSP[0];
+        image.SetNativeSize();
         // The object's own x and y tilt, kept through every frame rotation.
-        Rx = transform.rotation.eulerAngles.x;
-        Ry = transform.rotation.eulerAngles.y;
+        tiltX = transform.rotation.eulerAngles.x;
+        tiltY = transform.rotation.eulerAngles.y;
 
-        if (ALLBool.Count == ALLSP.Count) {
-            if (ALLBool[0] == 0) { transform.rotation = Quaternion.Euler (Rx, Ry, 90); }
-            if (ALLBool[0] == 1) { transform.rotation = Quaternion.Euler (Rx, Ry, 0); }
+        if (uprightFlags.Count == ALLSP.Count) {
+            if (uprightFlags[0] == 0) { transform.rotation = Quaternion.Euler (tiltX, tiltY, 90); }
+            if (uprightFlags[0] == 1) { transform.rotation = Quaternion.Euler (tiltX, tiltY, 0); }
         }
 
         m_frame_count = ALLSP.Count;
@@ -64,8 +64,7 @@ public class FrameAnimationUgui : MonoBehaviour
         if (m_play&&m_fps>0)
         {
             m_delta += Time.deltaTime;
-            float delta;
-            delta = 1.0f / m_fps;
+            float delta = 1.0f / m_fps;
             if (delta < m_delta)
             {
                 m_delta = (delta > 0) ? (m_delta - delta) : 0;
@@ -76,30 +75,30 @@ public class FrameAnimationUgui : MonoBehaviour
                     m_play = m_loop;
                 }
 
-                SpR.sprite = ALLSP[m_frame];
-                SpR.SetNativeSize();
-                if (ALLBool.Count == ALLSP.Count)
+                image.sprite = ALLSP[m_frame];
+                image.SetNativeSize();
+                if (uprightFlags.Count == ALLSP.Count)
                 {
                     
-                    if (ALLBool[m_frame] == 0) { transform.rotation = Quaternion.Euler(Rx, Ry, 90); }
-                    if (ALLBool[m_frame] == 1) { transform.rotation = Quaternion.Euler(Rx, Ry, 0); }
+                    if (uprightFlags[m_frame] == 0) { transform.rotation = Quaternion.Euler(tiltX, tiltY, 90); }
+                    if (uprightFlags[m_frame] == 1) { transform.rotation = Quaternion.Euler(tiltX, tiltY, 0); }
                 }
             }
         }
     }
 
-    private void Reader(TextAsset Tx)
+    private void Reader(TextAsset sheet)
     {
-        if (Tx)
+        if (sheet)
         {
-            Allline = Tx.text;
-            GetData(Allline);
+            sheetText = sheet.text;
+            GetData(sheetText);
         }
     }
 
-    private void GetData(string Allline)
+    private void GetData(string sheetText)
     {
-        JsonData jd = JsonMapper.ToObject(Allline);
+        JsonData jd = JsonMapper.ToObject(sheetText);
 
         int width =(int)jd["meta"]["size"]["w"];
         int height = (int)jd["meta"]["size"]["h"];
@@ -109,28 +108,24 @@ public class FrameAnimationUgui : MonoBehaviour
             int y = (int)jd["frames"][i]["frame"]["y"];
             int w = (int)jd["frames"][i]["frame"]["w"];
             int h = (int)jd["frames"][i]["frame"]["h"];
-            int X = (int)jd["frames"][i]["spriteSourceSize"]["x"];
-            int Y = (int)jd["frames"][i]["spriteSourceSize"]["y"];
+            int offsetX = (int)jd["frames"][i]["spriteSourceSize"]["x"];
+            int offsetY = (int)jd["frames"][i]["spriteSourceSize"]["y"];
 
             if ((bool)jd["frames"][i]["rotated"])
             {
-                int RotatedBoll = 0;
-                ALLBool.Add(RotatedBoll);
+                uprightFlags.Add(0);
                 // Rect y counts from the atlas bottom while JSON y counts from the top: with atlas
                 // height 512, y 10 and h 40, the rect y is 462. Rotated frames swap w and h.
-                Rt = new Rect(x, height - y - w, h, w);
+                frameRect = new Rect(x, height - y - w, h, w);
              }
             if (!(bool)jd["frames"][i]["rotated"])
             {
-                int RotatedBoll = 1;
-                ALLBool.Add(RotatedBoll);
-                Rt = new Rect(x, height - y - h, w, h);
-                y = (int)jd["frames"][i]["frame"]["y"];
+                uprightFlags.Add(1);
+                frameRect = new Rect(x, height - y - h, w, h);
             }
             // The source offset moves the pivot by its share of the atlas size.
-            Vector2 pivot =new Vector2 (0.5f+(float)X/width, 0.5f+(float)Y/height);
-            Sprite sp = Sprite.Create(atlasTexture, Rt, pivot, 100);
-            ALLSP.Add(sp);
+            Vector2 pivot =new Vector2 (0.5f+(float)offsetX/width, 0.5f+(float)offsetY/height);
+            ALLSP.Add(Sprite.Create(atlasTexture, frameRect, pivot, 100));
         }
 
     }
