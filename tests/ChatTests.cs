@@ -80,12 +80,12 @@ public class ChatTests
 		Assert.Equal(("7", "d", ChatType.World, "u", 9u), (back.id, back.data, back.chatType, back.fromUid, back.time));
 		var t = typeof(ChatVo).Assembly.GetType("Model.Vos.ChatMgr");
 		object mgr = t.GetProperty("Instance").GetValue(null);
-		var his = (List<ChatVo>)t.GetProperty("His", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mgr);
-		his.Clear();
+		var history = (List<ChatVo>)t.GetProperty("History", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mgr);
+		history.Clear();
 		foreach (string j in new[] { "{'id':'1','chatType':5}", "{'id':'1','chatType':2}", "{'id':'1','chatType':5,'fromUid':'x'}", "{'id':'2','chatType':2}", "{'id':'3','chatType':0}", "{'id':'4','chatType':1}" })
 			t.GetMethod("Add").Invoke(mgr, new object[] { ChatVo.fromJson(j.Replace('\'', '"')) });
-		Assert.Equal(new[] { "1", "1x", "2" }, his.ConvertAll(v => v.id + v.fromUid));
-		his.Clear();
+		Assert.Equal(new[] { "1", "1x", "2" }, history.ConvertAll(v => v.id + v.fromUid));
+		history.Clear();
 	}
 
 	[Fact]

@@ -72,21 +72,21 @@ namespace Model.Vos
     class ChatMgr
     {
         private static ChatMgr ins;
-        internal List<ChatVo> His
+        internal List<ChatVo> History
         {
             get
             {
-                return his;
+                return history;
             }
 
             set
             {
-                his = value;
+                history = value;
             }
         }
         private ChatMgr()
         {
-            His = new List<ChatVo>();
+            History = new List<ChatVo>();
         }
         public static ChatMgr Instance
         {
@@ -100,7 +100,7 @@ namespace Model.Vos
             }
         }
 
-        private List<ChatVo> his;
+        private List<ChatVo> history;
 
         /// <summary>
         /// Keeps only World and Voice messages and drops any whose id and sender match a stored
@@ -112,19 +112,19 @@ namespace Model.Vos
             {
                 return;
             }
-            for (int i = 0; i < His.Count; i++)
+            for (int i = 0; i < History.Count; i++)
             {
-                ChatVo temp = His[i];
+                ChatVo temp = History[i];
                 if (temp.Equals(vo))
                 {
                     return; //重复数据过滤掉
                 }
             }
-            His.Add(vo);
+            History.Add(vo);
         }
         public void Clear()
         {
-            His.Clear();
+            History.Clear();
         }
     }
 }
