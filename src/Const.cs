@@ -6,8 +6,7 @@ public class Const  {
     public const string LoadingHide = "LoadingHide";
 
     /// <summary>
-    /// GameManager sends this name as a literal string, so that literal and this value must stay
-    /// identical.
+    /// GameManager sends both focus and pause under this name.
     /// </summary>
     public const string OnApplicationFocus = "OnApplicationFocus";
     public const string OnEscape = "OnEscape";

@@ -140,7 +140,7 @@ public class GameManager : MonoBehaviour
     {
         if (focus)
         {
-            AppFacade.getInstance().Notice("OnApplicationFocus", focus);
+            AppFacade.getInstance().Notice(Const.OnApplicationFocus, focus);
         }
     }
     void OnApplicationPause(bool pause)
@@ -149,7 +149,7 @@ public class GameManager : MonoBehaviour
         // itself is not forwarded.
         if (pause)
         {
-            AppFacade.getInstance().Notice("OnApplicationFocus", false);
+            AppFacade.getInstance().Notice(Const.OnApplicationFocus, false);
         }
     }
 }
