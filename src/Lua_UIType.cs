@@ -3,8 +3,7 @@ using SLua;
 using UnityEngine.Scripting;
 using UI;
 /// <summary>
-/// Numbers given to addMember must match the UIType values, because scripts compare against these
-/// integers.
+/// Scripts compare against these integers, the UIType values.
 /// </summary>
 [UnityEngine.Scripting.PreserveAttribute()]
 public class Lua_UIType : LuaObject {
@@ -16,10 +15,10 @@ public class Lua_UIType : LuaObject {
     /// </summary>
     static public void reg(IntPtr l) {
 		getEnumTable(l, "UIType");
-		addMember(l,0,"Normal");
-		addMember(l,1,"Fixed");
-		addMember(l,2,"PopUp");
-		addMember(l,3,"None");
+		addMember(l,(int)UIType.Normal,"Normal");
+		addMember(l,(int)UIType.Fixed,"Fixed");
+		addMember(l,(int)UIType.PopUp,"PopUp");
+		addMember(l,(int)UIType.None,"None");
 		LuaDLL.lua_pop(l, 1);
 	}
 }
