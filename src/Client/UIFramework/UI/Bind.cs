@@ -19,7 +19,7 @@ namespace Client.UIFramework.UI
             if (!isBind || (Page.delegateSyncLoadUI == null))
             {
                 isBind = true;
-                Page.delegateSyncLoadUI = new System.Func<string, UnityEngine.Object>(ResourceMgr.Instance.LoadGameObject);
+                Page.delegateSyncLoadUI = ResourceMgr.Instance.LoadGameObject;
             }
         }
     }
