@@ -29,7 +29,7 @@ public class LuaTableCell : ITableViewCell, IBindDelegate
         try
         {
             // use Class type to create new object
-            target = (LuaTable)cls.invoke("create", new object[] { cls });
+            target = (LuaTable)cls.invoke("create", cls);
             // Handlers are read only when a Binding component is present. Without one they stay
             // null, and OnClick, OnPress and OnValueChange do nothing.
             var binding = GetComponent<Binding>();

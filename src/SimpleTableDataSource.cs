@@ -36,7 +36,7 @@ public class SimpleTableDataSource : MonoBehaviour,ITableViewDataSource
         var cell = tableView.GetReusableCell (mTableCell.reuseIdentifier);
         if (cell == null) {
             //没有的时候，使用Prefab实例化一个.
-            cell = GameObject.Instantiate(mTableCell) as ITableViewCell;
+            cell = GameObject.Instantiate(mTableCell);
             cell.gameObject.SetActive (true);
             cell.name = "cell" + (++m_numberCell);
         }

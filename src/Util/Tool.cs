@@ -388,7 +388,7 @@ namespace Util
 				float ty = Mathf.Floor(i / aWidth);
 				aCenter.x = (tx / aWidth) * aSourceSize.x;
 				aCenter.y = (ty / aHeight) * aSourceSize.y;
-				if ((int)pFilterMode == (int)ImageFilterMode.Nearest)
+				if (pFilterMode == ImageFilterMode.Nearest)
 				{
 					aCenter.x = Mathf.Min(Mathf.Round(aCenter.x), aSourceSize.x - 1);
 					aCenter.y = Mathf.Min(Mathf.Round(aCenter.y), aSourceSize.y - 1);

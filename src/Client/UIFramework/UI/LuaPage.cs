@@ -76,7 +76,7 @@ namespace Client.UIFramework.UI {
             if (onActive != null) {
                 isActived = true;
                 onActive.call(Target);
-                RectTransform rect = (RectTransform)gameObject.GetComponent<RectTransform>();
+                RectTransform rect = gameObject.GetComponent<RectTransform>();
                 // An index of childCount is past the end, which moves the page to the last sibling
                 // so it draws over the others.
                 rect.SetSiblingIndex(transform.parent.childCount);
