@@ -43,8 +43,7 @@ namespace Util
 
         private AssetBundle getAssetBundle(string ab_path)
         {
-            var ab = AssetBundleMgr.Instance.Add(ab_path);
-            return ab;
+            return AssetBundleMgr.Instance.Add(ab_path);
         }
 
 

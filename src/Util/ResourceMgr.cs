@@ -101,8 +101,7 @@ namespace Util
             var ab = AssetBundleMgr.Instance.Add(v);
             if (ab)
             {
-                Texture t = ab.LoadAsset<Texture>(f_name.ToLower());
-                return t;
+                return ab.LoadAsset<Texture>(f_name.ToLower());
             }
             return null;
         }
@@ -126,8 +125,7 @@ namespace Util
             if (ab)
             {
                 string fileName = Path.GetFileName(path);
-                AudioClip clip = ab.LoadAsset<AudioClip>(fileName);
-                return clip;
+                return ab.LoadAsset<AudioClip>(fileName);
             }
             return null;
         }

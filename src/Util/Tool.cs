@@ -306,15 +306,13 @@ namespace Util
 		public static System.DateTime Time2DateTime(long date)
 		{
 			System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-			DateTime _timestamp = startTime.AddMilliseconds(date);
-			return _timestamp;
+			return startTime.AddMilliseconds(date);
 		}
 
 		public static long GetTime()
 		{
-			TimeSpan cha = (DateTime.Now - DateTime.Parse("1970-1-1"));
-			long t = Convert.ToInt64(cha.TotalMilliseconds);
-			return t;
+			TimeSpan elapsed = (DateTime.Now - DateTime.Parse("1970-1-1"));
+			return Convert.ToInt64(elapsed.TotalMilliseconds);
 		}
 
 		#endregion
@@ -541,8 +539,7 @@ namespace Util
 			{
 				return string.Empty;
 			}
-			string emoji = System.Text.RegularExpressions.Regex.Replace(strText, @"\p{Cs}", string.Empty);
-			return emoji;
+			return System.Text.RegularExpressions.Regex.Replace(strText, @"\p{Cs}", string.Empty);
 		}
 
 		public static void Vibrate()
