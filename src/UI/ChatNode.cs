@@ -79,7 +79,6 @@ namespace UI
         {
             var data = msg.data;
             var row = TableReader.Instance.TableRowByID("chat_msg", data);
-            var facade = AppFacade.getInstance();
 
             if (!row.IsNull())
             {

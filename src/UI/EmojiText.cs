@@ -78,8 +78,7 @@ namespace UI
             set
             {
                 _init();
-                var content = ReplaceEmojiBuff(value);
-                base.text = content;
+                base.text = ReplaceEmojiBuff(value);
             }
         }
 
@@ -183,11 +182,10 @@ namespace UI
                         int idxRich = i / 4;
                         if (tempEmojiList.TryGetValue(idxRich, out ec))
                         {
-                            float move;
                             // The square grows from the key's first glyph: it is stretched right
                             // by three glyph widths, then trimmed until width equals height. A
                             // glyph 10 wide and 20 tall becomes 40 wide, then 20 by 20.
-                            move = (verts[i + 1].position.x - verts[i].position.x) * 3;
+                            float move = (verts[i + 1].position.x - verts[i].position.x) * 3;
                             m_TempVerts[3] = verts[i];
                             m_TempVerts[2] = verts[i + 1];
                             m_TempVerts[1] = verts[i + 2];
@@ -389,7 +387,6 @@ namespace UI
             }
 
             int length = characters.Count;
-            string emojiString;
             StringBuilder storeString = new StringBuilder();
 
             // Second pass: chars are copied unchanged. A string token absorbs following
@@ -436,8 +433,7 @@ namespace UI
                 // result.
                 if (EmojiKey.ContainsKey(em))
                 {
-                    emojiString = EmojiKey[em];
-                    storeString.Append(emojiString);
+                    storeString.Append(EmojiKey[em]);
                 }
                 i++;
             }

@@ -53,8 +53,7 @@ namespace UI
 
         public override void Refresh()
         {
-            var msg = GetMsg(data);
-            SetMsg(msg);
+            SetMsg(GetMsg(data));
         }
 
         /// <summary>
@@ -66,12 +65,11 @@ namespace UI
         {
             if (data is string)
             {
-                var info = new DialogInfo()
+                return new DialogInfo()
                 {
                     msg = data.ToString(),
                     type = DialogType.OneButton
                 };
-                return info;
             }
             if (data is DialogInfo)
             {

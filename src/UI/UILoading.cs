@@ -107,8 +107,7 @@ namespace UI
         {
             if (data is string)
             {
-                var info = new LoadingInfo(data.ToString(), 500);
-                return info;
+                return new LoadingInfo(data.ToString(), 500);
             }
             if (data is LoadingInfo)
             {
