@@ -96,9 +96,8 @@ public class DataCollect
     public static string GenFeedBackKey(string uid,string time)
     {
         string key = "YOUR_SIGNING_KEY";
-        string ClientVersion = AppConfig.ClientVersion;
         // Concatenation order must match the verifier. A null ClientVersion adds nothing to the
         // string.
-        return FileUtils.getInstance().GenMd5(ClientVersion+time+uid+key);
+        return FileUtils.getInstance().GenMd5(AppConfig.ClientVersion+time+uid+key);
     }
 }

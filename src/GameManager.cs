@@ -87,8 +87,7 @@ public class GameManager : MonoBehaviour
         string resourceTime = util.getString(resourceTimePath);
         if (string.IsNullOrEmpty(userTime))
         {
-            var dir = util.getWritablePath();
-            util.removeDirectory(dir);
+            util.removeDirectory(util.getWritablePath());
             Debug.Log("删除缓存");
             // Written after removeDirectory, because the stamp lives inside the directory being
             // deleted.
@@ -100,8 +99,7 @@ public class GameManager : MonoBehaviour
             if (userTime != resourceTime)
             {
                 Debug.Log("删除缓存");
-                var dir = util.getWritablePath();
-                util.removeDirectory(dir);
+                util.removeDirectory(util.getWritablePath());
                 util.writeString(userTimePath, resourceTime);
                 PlayerPrefs.DeleteAll();
             }

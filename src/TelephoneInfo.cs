@@ -137,15 +137,12 @@ public class TelephoneInfo : MonoBehaviour
         int levels = mSignalLevels.Count;
         int percent = Native.SdkMgr.GetTeleSignalStrength();
 
-        percent = (int)((percent / 100d) * levels);
-        return percent;
+        return (int)((percent / 100d) * levels);
     }
     int GetWIFISignalStrength()
     {
         // The SDK is given the number of wifi icons.
-        int level = Native.SdkMgr.GetWIFISignalStrength(mWifiLevels.Count);
-
-        return level;
+        return Native.SdkMgr.GetWIFISignalStrength(mWifiLevels.Count);
     }
 
     void UpdateBattery()

@@ -160,8 +160,7 @@ namespace Config
             }
             set
             {
-                var dateTime1 = Util.Tool.Time2DateTime(value);
-                delayTime = (long)(dateTime1 - DateTime.Now).TotalMilliseconds;
+                delayTime = (long)(Util.Tool.Time2DateTime(value) - DateTime.Now).TotalMilliseconds;
             }
         }
     }

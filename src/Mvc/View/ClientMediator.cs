@@ -31,8 +31,7 @@ namespace Mvc.View
 
         public override IList<string> ListNotificationInterests()
         {
-            var list = getListNotificationInterests();
-            return list;
+            return getListNotificationInterests();
         }
 
         public virtual void ShowPage(object data)
