@@ -95,10 +95,10 @@ namespace Util
             return null;
         }
 
-        public Texture LoadTexture(string v, string f_name)
+        public Texture LoadTexture(string ab_path, string f_name)
         {
             // Here the bundle path is used as given and only the texture name is lowercased.
-            var ab = AssetBundleMgr.Instance.Add(v);
+            var ab = AssetBundleMgr.Instance.Add(ab_path);
             if (ab)
             {
                 return ab.LoadAsset<Texture>(f_name.ToLower());

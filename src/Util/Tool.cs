@@ -104,16 +104,16 @@ namespace Util
 			{
 				return;
 			}
-			Sprite sper = SpriteManager.Instance.GetSprite(ab_path, sp_name);		
-			if (sper == null)
+			Sprite sprite = SpriteManager.Instance.GetSprite(ab_path, sp_name);		
+			if (sprite == null)
 			{
-				sper = SpriteManager.Instance.GetSprite(ab_path, sp_name);
+				sprite = SpriteManager.Instance.GetSprite(ab_path, sp_name);
 			}
-			if (sper == null)
+			if (sprite == null)
 			{
 				return;
 			}
-			img.sprite = sper;
+			img.sprite = sprite;
 			if (nativeSize)
 			{
 				img.SetNativeSize();
@@ -122,12 +122,12 @@ namespace Util
 
 		public static void SetNetImage(NetImage img, string url)
 		{		
-			FileUtils fileu = FileUtils.getInstance();
+			FileUtils fileUtils = FileUtils.getInstance();
 			if (!string.IsNullOrEmpty(url))
 			{
 				if (url.IndexOf("http://") == -1 && url.IndexOf("https://") == -1)
 				{
-					string path = fileu.getFullPath(url);
+					string path = fileUtils.getFullPath(url);
 					if (!string.IsNullOrEmpty(path))
 					{
 						img.Url = path;
@@ -135,14 +135,14 @@ namespace Util
 					}
 				}
 
-				string p = fileu.getWritablePath() + "/head/" + fileu.GenMd5(url) + ".png";
-				if (fileu.isFileExist(p))
+				string headPath = fileUtils.getWritablePath() + "/head/" + fileUtils.GenMd5(url) + ".png";
+				if (fileUtils.isFileExist(headPath))
 				{
-					img.Url = p;
+					img.Url = headPath;
 				}
 				else
 				{
-					img.savePath = p;
+					img.savePath = headPath;
 					img.Url = url;
 				}
 			}
@@ -152,17 +152,17 @@ namespace Util
 			}
 		}
 
-		public static void DeleteGameObject(ref List<GameObject> gangList)
+		public static void DeleteGameObject(ref List<GameObject> objects)
 		{
-			for (int i = 0; i < gangList.Count; i++)
+			for (int i = 0; i < objects.Count; i++)
 			{
-				GameObject g = gangList[i];
+				GameObject g = objects[i];
 				if (g)
 				{
 					UnityEngine.Object.Destroy(g);
 				}
 			}
-			gangList.Clear();
+			objects.Clear();
 		}
 
 		public static void SetPivot(RectTransform rectTransform, Vector2 vector2)
@@ -174,20 +174,20 @@ namespace Util
 
 		public static JsonObject GetJson(params object[] arg)
 		{
-			JsonObject t = new JsonObject();
+			JsonObject json = new JsonObject();
 			for (int i = 0; i < arg.Length - 1; i += 2)
 			{
-				t[arg[i].ToString()] = arg[i + 1];
+				json[arg[i].ToString()] = arg[i + 1];
 			}
-			return t;
+			return json;
 		}
 
 		public static JsonObject ToJson(string json)
 		{
-			object jbj;
-			if (SimpleJson.SimpleJson.TryDeserializeObject(json,out jbj))
+			object obj;
+			if (SimpleJson.SimpleJson.TryDeserializeObject(json,out obj))
 			{
-				return jbj as JsonObject;
+				return obj as JsonObject;
 			}
 			return new JsonObject();
 		}
@@ -227,8 +227,8 @@ namespace Util
 		/// <summary>
 		/// 设置图层
 		/// </summary>
-		public static void SetLayer(GameObject gameObject, int v) {
-			gameObject.layer = v;
+		public static void SetLayer(GameObject gameObject, int layer) {
+			gameObject.layer = layer;
 			Transform trans = gameObject.transform;
 			int count = trans.childCount;
 			if (count == 0) {
@@ -236,7 +236,7 @@ namespace Util
 			}
 			for (int i = 0; i < count; i++) {
 				Transform t = trans.GetChild(i);
-				Tool.SetLayer(t.gameObject, v);
+				Tool.SetLayer(t.gameObject, layer);
 			}
 		}
 
@@ -299,8 +299,8 @@ namespace Util
 
 		public static double GetTime(long cd)
 		{
-			DateTime nextDesDate = Tool.Time2DateTime(cd - Config.AppConfig.DelayTime);
-			return (nextDesDate - DateTime.Now).TotalMilliseconds / 1000;
+			DateTime endTime = Tool.Time2DateTime(cd - Config.AppConfig.DelayTime);
+			return (endTime - DateTime.Now).TotalMilliseconds / 1000;
 		}
 
 		public static System.DateTime Time2DateTime(long date)
