@@ -154,9 +154,9 @@ public class TelephoneInfo : MonoBehaviour
         activeByLevels(mBatteryLevels, levels);
     }
 
-    static string displayTime(int minute)
+    static string displayTime(int value)
     {
-        return minute < 10 ? "0" + minute : minute.ToString();
+        return value < 10 ? "0" + value : value.ToString();
     }
 
 

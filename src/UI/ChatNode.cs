@@ -116,7 +116,7 @@ namespace UI
             // Clears voice and emoji first, so only one kind of content shows at a time.
             Hide();
 
-            var su = lab_msg.gameObject.GetComponent<ContentSizeFitter>();
+            var fitter = lab_msg.gameObject.GetComponent<ContentSizeFitter>();
             if (maxTextWidth > 0)
             {
                 // Text over 10 characters is held to maxTextWidth and wraps. Shorter text sizes to
@@ -124,18 +124,18 @@ namespace UI
                 if (str.Length > 10)
                 {
                     lab_msg.rectTransform.sizeDelta = new Vector2(maxTextWidth, lab_msg.rectTransform.sizeDelta.y);
-                    su.horizontalFit = ContentSizeFitter.FitMode.Unconstrained;
+                    fitter.horizontalFit = ContentSizeFitter.FitMode.Unconstrained;
                 }
                 else
                 {
-                    su.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
-                    su.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
+                    fitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
+                    fitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
                 }
             }
             else
             {
-                su.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
-                su.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
+                fitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
+                fitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
             }
             lab_msg.text = str;
             lab_msg.gameObject.SetActive(true);

@@ -98,7 +98,7 @@ namespace UI
 
             _init();
 
-            int test = 0;
+            int vertsVisited = 0;
 
             try
             {
@@ -173,7 +173,7 @@ namespace UI
 
                     for (int i = 0; i < vertCountFour; ++i)
                     {
-                        test++;
+                        vertsVisited++;
 
                         int tempVertsIndex = i & 3;
                         EmojiInfo ec;
@@ -277,7 +277,7 @@ namespace UI
             }
             catch (Exception e)
             {
-                Debug.Log(test);
+                Debug.Log(vertsVisited);
                 Debug.LogError(e);
             }
         }
@@ -341,7 +341,7 @@ namespace UI
             }
 
             //首先把表情字符拆分
-            Regex r = new Regex(@"[\u200C-\u200D]");
+            Regex joiner = new Regex(@"[\u200C-\u200D]");
             str = Regex.Replace(str, "\uFE0F", string.Empty, RegexOptions.Multiline);
             List<object> characters = new List<object>();
             // First pass: the longest table entry of 4, 2 or 1 UTF-16 units becomes a string
@@ -350,8 +350,8 @@ namespace UI
             {
                 string s = str.Substring(i, 1);
                 string s2 = string.Empty;
-                string s3 = string.Empty;
-                if (r.IsMatch(s))
+                string s4 = string.Empty;
+                if (joiner.IsMatch(s))
                 {
                     i++;
                     characters.Add(s);
@@ -361,11 +361,11 @@ namespace UI
                     if (i < str.Length - 1)
                         s2 = str.Substring(i, 2);
                     if (i < str.Length - 3)
-                        s3 = str.Substring(i, 4);
+                        s4 = str.Substring(i, 4);
 
-                    if (EmojiKey.ContainsKey(s3))
+                    if (EmojiKey.ContainsKey(s4))
                     {
-                        characters.Add(s3);
+                        characters.Add(s4);
                         i += 4;
                     }
                     else if (EmojiKey.ContainsKey(s2))
@@ -400,15 +400,15 @@ namespace UI
                     storeString.Append(s);
                     continue;
                 }
-                StringBuilder emjioKey = new StringBuilder();
-                emjioKey.Append(s.ToString());
+                StringBuilder sequence = new StringBuilder();
+                sequence.Append(s.ToString());
                 for (int j = i + 1; j < length - 1;)
                 {
                     object c = characters[j];
-                    if (r.IsMatch(c.ToString()))
+                    if (joiner.IsMatch(c.ToString()))
                     {
-                        emjioKey.Append(c);
-                        string checkKey = emjioKey.ToString();
+                        sequence.Append(c);
+                        string checkKey = sequence.ToString();
                         if (EmojiKey.ContainsKey(checkKey))
                         {
                             i++;
@@ -418,17 +418,17 @@ namespace UI
                         if (typeof(char) == nc.GetType())
                         {
                             i++;
-                            emjioKey.Remove(emjioKey.Length - 1, 1);
+                            sequence.Remove(sequence.Length - 1, 1);
                             break;
                         }
-                        emjioKey.Append(nc.ToString());
+                        sequence.Append(nc.ToString());
                         i += 2;
                         j += 2;
                         continue;
                     }
                     break;
                 }
-                string em = emjioKey.ToString();
+                string em = sequence.ToString();
                 // String tokens with no table entry are left out, so stray joiners vanish from the
                 // result.
                 if (EmojiKey.ContainsKey(em))

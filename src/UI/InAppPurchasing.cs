@@ -74,10 +74,10 @@ namespace UI
             }
         }
 
-        public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
+        public void OnPurchaseFailed(Product product, PurchaseFailureReason reason)
         {
-            Debug.Log("IAP buy failed: " + p);
-            AppFacade.getInstance().Notice(Const.IAPBuyFailure, p);
+            Debug.Log("IAP buy failed: " + reason);
+            AppFacade.getInstance().Notice(Const.IAPBuyFailure, reason);
         }
     }
 }
