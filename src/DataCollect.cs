@@ -62,29 +62,29 @@ public class DataCollect
     public static string DataToUrl(string url, params string[] data)
     {
         bool first = true;
-        int l = data.Length - 1;
-        StringBuilder dataUlr = new StringBuilder(url);
+        int last = data.Length - 1;
+        StringBuilder dataUrl = new StringBuilder(url);
         // The data array alternates key, value. An odd trailing key is dropped, so ("a","1","b")
         // gives url?a=1. Empty data returns the url unchanged.
         for (int i = 0; i < data.Length; i += 2)
         {
-            if (i + 1 > l)
+            if (i + 1 > last)
             {
                 break;
             }
             if (first)
             {
                 // The first pair always gets '?', so the url is expected to have no query yet.
-                dataUlr.Append('?');
+                dataUrl.Append('?');
                 first = false;
             }
             else
             {
-                dataUlr.Append('&');
+                dataUrl.Append('&');
             }
-            dataUlr.Append(Uri.EscapeDataString(data[i]) + "=" + Uri.EscapeDataString(data[i + 1]));
+            dataUrl.Append(Uri.EscapeDataString(data[i]) + "=" + Uri.EscapeDataString(data[i + 1]));
         }
-        return dataUlr.ToString();
+        return dataUrl.ToString();
     }
 
     /// <summary>

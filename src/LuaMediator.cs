@@ -71,20 +71,20 @@ public class LuaMediator : Mediator
 
     public override IList<string> ListNotificationInterests()
     {
-        var array = new List<string>();
+        var interests = new List<string>();
         if (onListNotificationInterests != null)
         {
             // A non-table or missing return gives an empty list. Each table value is turned into a
             // string with ToString.
-            var list = onListNotificationInterests.call(Target) as LuaTable;
-            if (list != null)
+            var table = onListNotificationInterests.call(Target) as LuaTable;
+            if (table != null)
             {
-                foreach (var item in list)
+                foreach (var item in table)
                 {
-                    array.Add(item.value.ToString());
+                    interests.Add(item.value.ToString());
                 }
             }
         }
-        return array;
+        return interests;
     }
 }

@@ -36,18 +36,18 @@ public class UIUpdate : Page
         // Ticks counts 100-nanosecond intervals. The same ts string goes into the URL and into the
         // signature.
         string ts = DateTime.UtcNow.Ticks.ToString();
-        string key = DataCollect.GenKey(ts);
+        string sign = DataCollect.GenKey(ts);
         // Built as alternating name and value entries: ts, did, cid, sign.
-        List<string> dic = new List<string>();
-        dic.Add("ts");
-        dic.Add(ts);
-        dic.Add("did");
-        dic.Add(DataCollect.DID);
-        dic.Add("cid");
-        dic.Add(DataCollect.CID);
-        dic.Add("sign");
-        dic.Add(key);
-        string url = DataCollect.DataToUrl(Setting.setting.downloadLink, dic.ToArray());
+        List<string> pairs = new List<string>();
+        pairs.Add("ts");
+        pairs.Add(ts);
+        pairs.Add("did");
+        pairs.Add(DataCollect.DID);
+        pairs.Add("cid");
+        pairs.Add(DataCollect.CID);
+        pairs.Add("sign");
+        pairs.Add(sign);
+        string url = DataCollect.DataToUrl(Setting.setting.downloadLink, pairs.ToArray());
         UnityEngine.Application.OpenURL(url);
     }
 

@@ -16,7 +16,7 @@ namespace Mvc.View
     /// </summary>
     public class ClientMediator : Mediator
     {
-        public ClientMediator(string v, object view) : base(v, view)
+        public ClientMediator(string mediatorName, object view) : base(mediatorName, view)
         {
         }
 
