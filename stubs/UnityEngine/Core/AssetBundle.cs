@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine API (engine not available here): AssetBundle over the JSON bundle format (shared/DESIGN.md "Bundle files").
+// Stand-in for Unity's engine API (engine not available here): AssetBundle over the JSON bundle format (README, "Content formats").
 using System;
 using System.Collections;
 using System.Collections.Generic;
